@@ -5,11 +5,10 @@ using System.Net.Sockets;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 
-using Common;
-using Utils;
-using MyRepositorySolution;
+using Raltanex.Common;
+using Raltanex.Utils;
 
-namespace MyRepositoryNetwork
+namespace Raltanex.MyRepositoryNetwork
 {
 	#region 定义操作解析器
 
@@ -406,7 +405,19 @@ namespace MyRepositoryNetwork
 		/// 参数：一个 Xml 格式的 AlbumStruct 结构对象;
 		/// 返回：无;
 		/// </summary>
-		UpdateAlbum
+		UpdateAlbum,
+
+		/// <summary>
+		/// Inserts a member that has no file of its own: the client sends an empty file in its place.
+		/// Parameters and answer as InsertAlbumMember.
+		/// </summary>
+		InsertOnlyToRepository,
+
+		/// <summary>
+		/// Carries a thumbnail during an insert, first the small one, then the middle one; an empty
+		/// message when the file has none.
+		/// </summary>
+		SendThumbnail
 	}
 
 	#endregion

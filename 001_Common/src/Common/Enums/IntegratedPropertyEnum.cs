@@ -1,5 +1,5 @@
-using Utils;
-namespace Common.Enums
+using Raltanex.Utils;
+namespace Raltanex.Common.Enums
 {
     /// <summary>
     /// Each descriptor's first argument must match the numeric value of a member below, and every

@@ -1,5 +1,5 @@
-using Utils;
-namespace Common.Enums
+using Raltanex.Utils;
+namespace Raltanex.Common.Enums
 {
     /// <summary>
     /// Numbering starts at 1, not 0, so a default-initialized SearchOperatorEnum holds no defined

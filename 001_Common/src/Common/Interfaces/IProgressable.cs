@@ -1,4 +1,4 @@
-namespace Common.Interfaces
+namespace Raltanex.Common.Interfaces
 {
     /// <summary>
     /// Cancel is settable by both sides; Title and ProgressInfo are write-only.

@@ -1,6 +1,6 @@
 using Raltanex.MyRepositoryClient.Properties;
 
-namespace MyRepositoryClient.Controls
+namespace Raltanex.MyRepositoryClient.Controls
 {
     partial class PlaybackUserControl
     {

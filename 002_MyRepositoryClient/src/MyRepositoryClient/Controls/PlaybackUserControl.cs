@@ -1,11 +1,11 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using MyRepositoryClient.Logic;
+using Raltanex.MyRepositoryClient.Logic;
 using System.IO;
 using Raltanex.MyRepositoryClient.Properties;
 
-namespace MyRepositoryClient.Controls
+namespace Raltanex.MyRepositoryClient.Controls
 {
     public partial class PlaybackUserControl : UserControl
     {

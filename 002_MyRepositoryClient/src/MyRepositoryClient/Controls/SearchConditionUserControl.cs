@@ -5,16 +5,16 @@ using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using MyRepositoryClient.Forms;
-using Common.CBO;
-using Utils;
-using Common.Enums;
+using Raltanex.MyRepositoryClient.Forms;
+using Raltanex.Common.CBO;
+using Raltanex.Utils;
+using Raltanex.Common.Enums;
 using Raltanex.Utils.Exceptions;
 using Raltanex.MyRepositoryClient.Properties;
 using Raltanex.MyRepositoryData;
 using System.Globalization;
 
-namespace MyRepositoryClient.Controls
+namespace Raltanex.MyRepositoryClient.Controls
 {
     public class SearchConditionUserControl : UserControl
     {

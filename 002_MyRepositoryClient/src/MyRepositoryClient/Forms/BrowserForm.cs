@@ -4,11 +4,11 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Utils;
-using Common;
-using Common.CBO;
+using Raltanex.Utils;
+using Raltanex.Common;
+using Raltanex.Common.CBO;
 
-namespace MyRepositoryClient.Forms
+namespace Raltanex.MyRepositoryClient.Forms
 {
     public class BrowserForm : BaseClientForm
     {

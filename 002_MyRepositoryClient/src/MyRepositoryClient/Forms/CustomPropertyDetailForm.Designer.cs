@@ -1,4 +1,4 @@
-namespace MyRepositoryClient.Forms
+namespace Raltanex.MyRepositoryClient.Forms
 {
     using System;
     using System.Collections.Generic;
@@ -6,8 +6,8 @@ namespace MyRepositoryClient.Forms
     using System.Data;
     using System.Text;
     using System.Windows.Forms;
-    using Common;
-    using Common.CBO;
+    using Raltanex.Common;
+    using Raltanex.Common.CBO;
     using Raltanex.MyRepositoryClient;
     using Raltanex.Utils;
 

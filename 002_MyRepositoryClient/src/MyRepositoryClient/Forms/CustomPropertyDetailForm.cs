@@ -1,13 +1,13 @@
-namespace MyRepositoryClient.Forms
+namespace Raltanex.MyRepositoryClient.Forms
 {
     using System;
     using System.Windows.Forms;
-    using Common;
-    using Common.CBO;
+    using Raltanex.Common;
+    using Raltanex.Common.CBO;
     using Raltanex.MyRepositoryClient.Properties;
     using Raltanex.Utils;
     using System.Text.RegularExpressions;
-    using Utils;
+    using Raltanex.Utils;
 
     public partial class CustomPropertyDetailForm : BaseClientForm
     {

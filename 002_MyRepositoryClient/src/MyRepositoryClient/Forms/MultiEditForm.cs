@@ -3,11 +3,10 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Collections.Specialized;
-using Common.CBO;
-using Common.WCF;
-using Utils;
+using Raltanex.Common.CBO;
+using Raltanex.Utils;
 
-namespace MyRepositoryClient.Forms
+namespace Raltanex.MyRepositoryClient.Forms
 {
     public partial class MultiEditForm : BaseClientForm
     {

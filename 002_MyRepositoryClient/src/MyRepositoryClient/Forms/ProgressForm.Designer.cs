@@ -1,4 +1,4 @@
-namespace MyRepositoryClient.Forms
+namespace Raltanex.MyRepositoryClient.Forms
 {
     partial class ProgressForm
     {

@@ -1,10 +1,10 @@
-namespace MyRepositoryClient.Forms
+namespace Raltanex.MyRepositoryClient.Forms
 {
     using System;
     using System.Threading;
     using System.Windows.Forms;
-    using Common;
-    using Common.Interfaces;
+    using Raltanex.Common;
+    using Raltanex.Common.Interfaces;
     using Raltanex.MyRepositoryClient;
     using Raltanex.Utils.Exceptions;
 

@@ -1,10 +1,10 @@
-namespace MyRepositoryClient.Forms
+namespace Raltanex.MyRepositoryClient.Forms
 {
     using System;
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using Common;
+    using Raltanex.Common;
     using DirectShowLib;
     using Raltanex.MyRepositoryClient;
     using Raltanex.MyRepositoryData;

@@ -1,11 +1,11 @@
-namespace MyRepositoryClient.Forms
+namespace Raltanex.MyRepositoryClient.Forms
 {
     using System;
     using System.Drawing;
     using System.Windows.Forms;
     using Raltanex.MyRepositoryClient.Properties;
     using Raltanex.MyRepositoryData;
-    using Utils;
+    using Raltanex.Utils;
 
     public partial class SearchForm : BaseClientForm
     {

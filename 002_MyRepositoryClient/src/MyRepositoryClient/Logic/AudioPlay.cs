@@ -1,10 +1,10 @@
 using System;
 using System.Runtime.InteropServices;
 using DirectShowLib;
-using MyRepositoryClient.Forms;
+using Raltanex.MyRepositoryClient.Forms;
 
 
-namespace MyRepositoryClient.Logic
+namespace Raltanex.MyRepositoryClient.Logic
 {
     public class AudioPlay
     {

@@ -26,7 +26,7 @@ using Raltanex.MyRepositoryClient;
 using Raltanex.MyRepositoryClient.Properties;
 using Raltanex.MyRepositoryClient.Logic.ExtensionMethods;
 
-namespace MyRepositoryClient.Logic
+namespace Raltanex.MyRepositoryClient.Logic
 {
     public class ClientLogic
 : IGetDetailById
@@ -396,7 +396,7 @@ namespace MyRepositoryClient.Logic
         {
             if (this.Connected)
             {
-                netClient.SendCommand(MptCommandsEnum.GetCustomPropertyInfoList);
+                netClient.SendCommand(MptCommandsEnum.GetCustomProperties);
                 
                 byte[] serializedCustomProperties = netClient.Receive().ByteData;
                 
@@ -416,7 +416,7 @@ namespace MyRepositoryClient.Logic
         {
             if (this.Connected)
             {
-                netClient.SendCommand(MptCommandsEnum.GetCatogories);
+                netClient.SendCommand(MptCommandsEnum.GetCategories);
                 
                 byte[] serializedCategories = netClient.Receive().ByteData;
                 
@@ -476,7 +476,7 @@ namespace MyRepositoryClient.Logic
 
             if (this.Connected)
             {
-                netClient.SendCommand(MptCommandsEnum.GetAlbumItems);
+                netClient.SendCommand(MptCommandsEnum.GetAlbums);
                 
                 byte[] serializedAlbums = netClient.Receive().ByteData;
                 
@@ -563,7 +563,7 @@ namespace MyRepositoryClient.Logic
             {
                 byte[] binMessage = ArrayTools.BinarySerializeObject(album);
                 
-                netClient.SendDataCommand(MptCommandsEnum.GetAlbumMemberList, binMessage);
+                netClient.SendDataCommand(MptCommandsEnum.GetAlbumMembers, binMessage);
                 
                 byte[] serialzedData = CheckForServerPublicError(netClient.Receive()).ByteData;
                 
@@ -636,14 +636,14 @@ namespace MyRepositoryClient.Logic
             if (thumb == null
                 && this.Connected) //incase the cache was deleted half way through
             {
-                MptCommandsEnum command = MptCommandsEnum.GetThumbnail;
+                MptCommandsEnum command = MptCommandsEnum.GetAlbumMemberThumb;
                 if (typeOfThumb == "Thumb")
                 {
-                    command = MptCommandsEnum.GetThumbnail;
+                    command = MptCommandsEnum.GetAlbumMemberThumb;
                 }
                 else
                 {
-                    command = MptCommandsEnum.GetMidsizeThumbnail;
+                    command = MptCommandsEnum.GetAlbumMemberMiddleThumb;
                 }           
                 
                 //1 Request Thumb Preview to server
@@ -723,7 +723,7 @@ namespace MyRepositoryClient.Logic
                 byte[] messageItem
                 = Utils.ArrayTools.BinarySerializeObject(new GenericTrio<uint, uint, short>(albumMember.AlbumId, albumMember.Id, versionNumber));
 
-                netClient.SendDataCommand(MptCommandsEnum.GetOriginalFile, messageItem);
+                netClient.SendDataCommand(MptCommandsEnum.GetAlbumMemberFile, messageItem);
   
                 netClient.ReceiveFile(progressControl, fileToRetrieve);
                 
@@ -740,7 +740,7 @@ namespace MyRepositoryClient.Logic
             byte[] messageItem
             = AlbumMembersCache.BinarySerializeAlbumMember(albumMember);
             
-            netClient.SendDataCommand(MptCommandsEnum.GetFileInfo, messageItem);
+            netClient.SendDataCommand(MptCommandsEnum.GetFileDetailInfo, messageItem);
             
             byte[] messageResult = netClient.Receive().ByteData;
             
@@ -766,7 +766,7 @@ namespace MyRepositoryClient.Logic
                 byte[] messageItem
                 = AlbumMembersCache.BinarySerializeAlbumMember(albumMember);
                 
-                netClient.SendDataCommand(MptCommandsEnum.GetVoiceComment, messageItem);
+                netClient.SendDataCommand(MptCommandsEnum.GetVoiceCommentFile, messageItem);
                 
                 netClient.ReceiveFile(pf, fileToRetrieve);
                 
@@ -802,7 +802,7 @@ namespace MyRepositoryClient.Logic
             maxSearchResults = (int)Settings.Default.MaxSearchResultsInOfflineMode;
             if (this.Connected)
             {
-                netClient.SendDataCommand(MptCommandsEnum.SearchAlbumMember, Utils.ArrayTools.BinarySerializeObject(searcher));
+                netClient.SendDataCommand(MptCommandsEnum.Search, Utils.ArrayTools.BinarySerializeObject(searcher));
                 
                 GenericDuoCBO<int, byte[]> res =
                 (GenericDuoCBO<int, byte[]>)
@@ -851,7 +851,7 @@ namespace MyRepositoryClient.Logic
             string[] keys = Lexicon.GetNormalizedKeysFromText(new StringBuilder(phrase)).ToArray();
 
             //Send the list to server
-            netClient.SendDataCommand(MptCommandsEnum.SearchFulltext, ArrayTools.BinarySerializeObject(keys));
+            netClient.SendDataCommand(MptCommandsEnum.SearchFullText, ArrayTools.BinarySerializeObject(keys));
             
             //Wait for the result
             byte[] res = netClient.Receive().ByteData;
@@ -885,7 +885,7 @@ namespace MyRepositoryClient.Logic
         #region Operations
         public ushort InsertCustomProperty(CustomPropertyInfo customPropertyInfo)
         {
-            netClient.SendDataCommand(MptCommandsEnum.InsertCustomPropertyItem, Utils.ArrayTools.BinarySerializeObject(customPropertyInfo));
+            netClient.SendDataCommand(MptCommandsEnum.InsertCustomProperty, Utils.ArrayTools.BinarySerializeObject(customPropertyInfo));
             
             NetDataObject netDataObject = CheckForServerPublicError(netClient.Receive());
             
@@ -894,7 +894,7 @@ namespace MyRepositoryClient.Logic
         
         public uint InsertCategory(CategoryItem categoryItem)
         {
-            netClient.SendDataCommand(MptCommandsEnum.InsertCategory, Utils.ArrayTools.BinarySerializeObject(categoryItem));
+            netClient.SendDataCommand(MptCommandsEnum.InsertCategoryItem, Utils.ArrayTools.BinarySerializeObject(categoryItem));
             
             NetDataObject netDataObject = CheckForServerPublicError(netClient.Receive());
             
@@ -903,7 +903,7 @@ namespace MyRepositoryClient.Logic
 
         public uint InsertAlbum(AlbumItem albumItem)
         {
-            netClient.SendDataCommand(MptCommandsEnum.InsertAlbumItem, Utils.ArrayTools.BinarySerializeObject(albumItem));
+            netClient.SendDataCommand(MptCommandsEnum.InsertAlbum, Utils.ArrayTools.BinarySerializeObject(albumItem));
             
             NetDataObject netDataObject = CheckForServerPublicError(netClient.Receive());
             
@@ -1078,7 +1078,7 @@ namespace MyRepositoryClient.Logic
             GenericDuoCBO<byte[], float[]> objectToSend
                 = new GenericDuoCBO<byte[], float[]>(AlbumMembersCache.BinarySerializeAlbumMember(albumMember), new float[] { brightness, contrast, colorInstensity});
 
-            netClient.SendDataCommand(MptCommandsEnum.ColorEffectImage, ArrayTools.BinarySerializeObject(objectToSend));
+            netClient.SendDataCommand(MptCommandsEnum.ColorEffectOverImage, ArrayTools.BinarySerializeObject(objectToSend));
             
             NetDataObject netDataObject = CheckForServerPublicError(netClient.Receive());
             
@@ -1089,7 +1089,7 @@ namespace MyRepositoryClient.Logic
         #region Update Operations
         public CategoryItem UpdateCategory(CategoryItem categoryItem)
         {
-            netClient.SendDataCommand(MptCommandsEnum.UpdateCatogory, Utils.ArrayTools.BinarySerializeObject(categoryItem));
+            netClient.SendDataCommand(MptCommandsEnum.UpdateCategory, Utils.ArrayTools.BinarySerializeObject(categoryItem));
             
             NetDataObject netDataObject = CheckForServerPublicError(netClient.Receive());
             
@@ -1098,7 +1098,7 @@ namespace MyRepositoryClient.Logic
 
         public AlbumItem UpdateAlbum(AlbumItem albumItem)
         {
-            netClient.SendDataCommand(MptCommandsEnum.UpdateTypesAlbumItem, Utils.ArrayTools.BinarySerializeObject(albumItem));
+            netClient.SendDataCommand(MptCommandsEnum.UpdateAlbum, Utils.ArrayTools.BinarySerializeObject(albumItem));
             
             NetDataObject netDataObject = CheckForServerPublicError(netClient.Receive());
             
@@ -1107,7 +1107,7 @@ namespace MyRepositoryClient.Logic
 
         public AlbumItem UpdateCategoryOfAlbum(AlbumItem albumItem)
         {
-            netClient.SendDataCommand(MptCommandsEnum.UpdateDateTimeAlbumItem, Utils.ArrayTools.BinarySerializeObject(albumItem));
+            netClient.SendDataCommand(MptCommandsEnum.UpdateCategoryOfAlbum, Utils.ArrayTools.BinarySerializeObject(albumItem));
             
             NetDataObject netDataObject = CheckForServerPublicError(netClient.Receive());
             
@@ -1116,7 +1116,7 @@ namespace MyRepositoryClient.Logic
         
         public CustomPropertyInfo UpdateCustomProperty(CustomPropertyInfo customPropertyInfo)
         {
-            netClient.SendDataCommand(MptCommandsEnum.UpdateCustomPropertyItem, Utils.ArrayTools.BinarySerializeObject(customPropertyInfo));
+            netClient.SendDataCommand(MptCommandsEnum.UpdateCustomProperty, Utils.ArrayTools.BinarySerializeObject(customPropertyInfo));
             
             NetDataObject netDataObject = CheckForServerPublicError(netClient.Receive());
             
@@ -1125,7 +1125,7 @@ namespace MyRepositoryClient.Logic
         
         public AlbumMember UpdateCurrentVersionOfAlbumMember(AlbumMember albumMember)
         {
-            netClient.SendDataCommand(MptCommandsEnum.UpdateAlbumMemberVersion, AlbumMembersCache.BinarySerializeAlbumMember(albumMember));
+            netClient.SendDataCommand(MptCommandsEnum.UpdateCurrentVersionOfAlbumMember, AlbumMembersCache.BinarySerializeAlbumMember(albumMember));
             
             NetDataObject netDataObject = CheckForServerPublicError(netClient.Receive());
 
@@ -1141,7 +1141,7 @@ namespace MyRepositoryClient.Logic
         /// <returns></returns>
         public AlbumMember UpdateAlbumMember(AlbumMember albumMember)
         {
-            netClient.SendDataCommand(MptCommandsEnum.UpdateTypesAlbumMember, AlbumMembersCache.BinarySerializeAlbumMember(albumMember));
+            netClient.SendDataCommand(MptCommandsEnum.UpdateAlbumMember, AlbumMembersCache.BinarySerializeAlbumMember(albumMember));
             
             NetDataObject netDataObject = CheckForServerPublicError(netClient.Receive());
 
@@ -1156,7 +1156,7 @@ namespace MyRepositoryClient.Logic
         /// <returns></returns>
         public List<AlbumMember> UpdateAlbumMembers(List<AlbumMember> albumMembers)
         {
-            netClient.SendDataCommand(MptCommandsEnum.UpdateTypesAlbumMembers, Utils.ArrayTools.BinarySerializeObject(albumMembers));
+            netClient.SendDataCommand(MptCommandsEnum.UpdateAlbumMembers, Utils.ArrayTools.BinarySerializeObject(albumMembers));
             
             NetDataObject netDataObject = CheckForServerPublicError(netClient.Receive());
 
@@ -1176,28 +1176,28 @@ namespace MyRepositoryClient.Logic
         #region Delete Operations
         public void RemoveCategoryItem(CategoryItem categoryItem)
         {
-            netClient.SendDataCommand(MptCommandsEnum.DeleteCategory, Utils.ArrayTools.BinarySerializeObject(categoryItem.Id));
+            netClient.SendDataCommand(MptCommandsEnum.RemoveCategoryItem, Utils.ArrayTools.BinarySerializeObject(categoryItem.Id));
             
             CheckForServerPublicError(netClient.Receive());
         }
         
         public void RemoveAlbum(AlbumItem albumItem)
         {
-            netClient.SendDataCommand(MptCommandsEnum.DeleteAlbum, Utils.ArrayTools.BinarySerializeObject(albumItem.Id));
+            netClient.SendDataCommand(MptCommandsEnum.RemoveAlbum, Utils.ArrayTools.BinarySerializeObject(albumItem.Id));
             
             CheckForServerPublicError(netClient.Receive());
         }
 
         public void RemoveAlbumMember(AlbumMember albumMember)
         {
-            netClient.SendDataCommand(MptCommandsEnum.DeleteAlbumMember, AlbumMembersCache.BinarySerializeAlbumMember(albumMember));
+            netClient.SendDataCommand(MptCommandsEnum.RemoveAlbumMember, AlbumMembersCache.BinarySerializeAlbumMember(albumMember));
             
             CheckForServerPublicError(netClient.Receive());
         }
 
         public void RemoveCustomProperty(CustomPropertyInfo customProperty)
         {
-            netClient.SendDataCommand(MptCommandsEnum.DeleteCustomPropertyItem, Utils.ArrayTools.BinarySerializeObject(customProperty.Id));
+            netClient.SendDataCommand(MptCommandsEnum.RemoveCustomProperty, Utils.ArrayTools.BinarySerializeObject(customProperty.Id));
 
             CheckForServerPublicError(netClient.Receive());
         }
@@ -1207,7 +1207,7 @@ namespace MyRepositoryClient.Logic
             byte[] messageItem
             = AlbumMembersCache.BinarySerializeAlbumMember(albumMember);
 
-            netClient.SendDataCommand(MptCommandsEnum.DeleteVoiceComment, messageItem);
+            netClient.SendDataCommand(MptCommandsEnum.RemoveVoiceComment, messageItem);
             
             NetDataObject netDataObject = CheckForServerPublicError(netClient.Receive());
 
@@ -1217,7 +1217,7 @@ namespace MyRepositoryClient.Logic
         
         private NetDataObject CheckForServerPublicError(NetDataObject netDataObject)
         {
-            if (netDataObject.Command == MptCommandsEnum.ServerPublicException)
+            if (netDataObject.Command == MptCommandsEnum.ServerPublicError)
             {
                 throw new NoticeException((string)Utils.ArrayTools.BinaryDeserializeObject(netDataObject.ByteData));
             }

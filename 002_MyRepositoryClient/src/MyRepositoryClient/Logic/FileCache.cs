@@ -2,17 +2,16 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
-using Common.CBO;
-using Common.WCF;
-using MyRepositoryClient.Logic;
-using Utils;
+using Raltanex.Common.CBO;
+using Raltanex.MyRepositoryClient.Logic;
+using Raltanex.Utils;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using Raltanex.MyRepositoryData;
 using Raltanex.Utils.Exceptions;
 using System.Drawing;
 
-namespace MyRepositoryClient.Logic
+namespace Raltanex.MyRepositoryClient.Logic
 {
     public class FileCache
     {

@@ -5,13 +5,13 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 using Raltanex.Utils.Exceptions;
-using MyRepositoryClient.Forms;
-using Common.CBO;
+using Raltanex.MyRepositoryClient.Forms;
+using Raltanex.Common.CBO;
 using Raltanex.Common.Types;
 using Raltanex.Common.CBO;
 
 
-namespace MyRepositoryClient.Logic
+namespace Raltanex.MyRepositoryClient.Logic
 {
     /// <summary>
     /// Loads every exported ClientPlugin type from the plugins folder, adds one toolbar button per

@@ -1,4 +1,4 @@
-using Common.CBO;
+using Raltanex.Common.CBO;
 
 namespace Raltanex.Common.Types
 {

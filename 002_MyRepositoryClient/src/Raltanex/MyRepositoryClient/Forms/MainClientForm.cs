@@ -1016,7 +1016,7 @@ namespace Raltanex.MyRepositoryClient.Forms
           ProgressForm.ShowProgress (this);
           ProgressForm.Title = string.Format (Resources.T046, 1, 1);
           PluginContainer.InsertingStart ();
-          albumMember = CurrentClientLogic.InsertAlbumMember (MptCommandsEnum.UpdateAlbumMemberStart, albumMember, fileName, null, ProgressForm);
+          albumMember = CurrentClientLogic.InsertAlbumMember (MptCommandsEnum.InsertVersion, albumMember, fileName, null, ProgressForm);
           SetListView (albumMember, listViewItem, null);
           ReloadThumb (albumMember, listViewItem);
           UpdateLocalCache ();
@@ -1042,7 +1042,7 @@ namespace Raltanex.MyRepositoryClient.Forms
           albumMember.AlbumId = SelectedAlbum.Id;
           albumMember.Name = Path.GetFileName (files [i]);
 
-          albumMember = CurrentClientLogic.InsertAlbumMember (MptCommandsEnum.InsertAlbumMemberStart, albumMember, files [i], null, ProgressForm);
+          albumMember = CurrentClientLogic.InsertAlbumMember (MptCommandsEnum.InsertAlbumMember, albumMember, files [i], null, ProgressForm);
 
           ListViewItem lvi = listViewAlbumMembers.Items.Add (albumMember.Name.ToString ());
           SetListView (albumMember, lvi, null);
