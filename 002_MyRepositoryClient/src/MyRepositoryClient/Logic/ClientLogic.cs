@@ -143,6 +143,14 @@ namespace Raltanex.MyRepositoryClient.Logic
             }
         }
         
+        public FileCache FileCache
+        {
+            get
+            {
+                return fileCache;
+            }
+        }
+
         public DirectoryInfo CacheTempDir
         {
             get
@@ -946,7 +954,14 @@ namespace Raltanex.MyRepositoryClient.Logic
 
             if (pluginController != null)
             {
-                pluginController.DoBeforeInsert(this.LoggedUser, createDummyFile, albumMemberItem, fileName, indexKeys);
+                pluginController.DoBeforeInsert(this.LoggedUser, insertOperationType == MptCommandsEnum.InsertVersion, albumMemberItem, fileName, indexKeys);
+            }
+
+            //STEP 2: A MEMBER WITHOUT A FILE OF ITS OWN IS SENT WITH AN EMPTY ONE
+            if (createDummyFile)
+            {
+                fileName = Path.Combine(CacheTempDir.FullName, albumMemberItem.Name);
+                File.WriteAllBytes(fileName, new byte[0]);
             }
 
             //STEP 3: SENDING FILE INFO

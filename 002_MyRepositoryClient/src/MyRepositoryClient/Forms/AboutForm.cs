@@ -1,0 +1,17 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Raltanex.Common.CBO;
+using Raltanex.MyRepositoryData.CBO;
+
+namespace Raltanex.MyRepositoryClient.Forms
+{
+    // SKELETON: to be written.
+    public partial class AboutForm : BaseClientForm
+    {
+        public AboutForm(string firstName)
+        {
+        }
+    }
+}

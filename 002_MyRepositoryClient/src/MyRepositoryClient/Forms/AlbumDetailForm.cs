@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Raltanex.Common.CBO;
+using Raltanex.MyRepositoryData.CBO;
+
+namespace Raltanex.MyRepositoryClient.Forms
+{
+    // SKELETON: to be written.
+    public partial class AlbumDetailForm : BaseClientForm
+    {
+        public AlbumDetailForm(CategoryItem categoryItem)
+        {
+        }
+
+        public AlbumDetailForm(CategoryItem categoryItem, AlbumItem albumItem)
+        {
+        }
+
+        public uint InsertedAlbumId { get; private set; }
+    }
+}

@@ -1,0 +1,23 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Raltanex.Common.CBO;
+using Raltanex.MyRepositoryData.CBO;
+
+namespace Raltanex.MyRepositoryClient.Forms
+{
+    // SKELETON: to be written.
+    public partial class CategoryDetailForm : BaseClientForm
+    {
+        public CategoryDetailForm()
+        {
+        }
+
+        public CategoryDetailForm(CategoryItem categoryItem)
+        {
+        }
+
+        public uint InsertedCategoryId { get; private set; }
+    }
+}
