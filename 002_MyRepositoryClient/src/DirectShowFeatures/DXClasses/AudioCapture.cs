@@ -113,20 +113,20 @@ namespace DirectShowFeatures.DXClasses
                 // holds its own references to the filters added to it.
                 if (pSource != null)
                 {
-                    Marshal.ReleaseComObject(pSource);
+                    ReleaseComObject(pSource);
                     pSource = null;
                 }
                 if (capGraph != null)
                 {
-                    Marshal.ReleaseComObject(capGraph);
+                    ReleaseComObject(capGraph);
                 }
                 if (sink != null)
                 {
-                    Marshal.ReleaseComObject(sink);
+                    ReleaseComObject(sink);
                 }
                 if (pMux != null)
                 {
-                    Marshal.ReleaseComObject(pMux);
+                    ReleaseComObject(pMux);
                 }
             }
         } // end SetupGraph
@@ -168,9 +168,21 @@ namespace DirectShowFeatures.DXClasses
 
             if (m_FilterGraph != null)
             {
-                Marshal.ReleaseComObject(m_FilterGraph);
+                ReleaseComObject(m_FilterGraph);
                 m_FilterGraph = null;
             }
         } // end CloseInterfaces
+
+        /// <summary>
+        /// Releases a COM object; an object of a graph that is no COM object (as on a platform
+        /// without COM) has nothing to release.
+        /// </summary>
+        private static void ReleaseComObject(object comObject)
+        {
+            if (Marshal.IsComObject(comObject))
+            {
+                Marshal.ReleaseComObject(comObject);
+            }
+        }
     }
 }
