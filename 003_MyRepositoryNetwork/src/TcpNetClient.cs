@@ -69,6 +69,7 @@ namespace Raltanex.MyRepositoryNetwork
 				tcpClient = null;
 				throw;
 			}
+			tcpClient.NoDelay = true;
 			stream = tcpClient.GetStream();
 			SendDataCommand(MptCommandsEnum.AutenticationRequest, ArrayTools.BinarySerializeObject(user));
 			NetDataObject answer = Receive();
