@@ -1,3 +1,5 @@
+using System;
+using System.Diagnostics;
 using System.IO;
 using System.Windows.Forms;
 
@@ -35,6 +37,22 @@ namespace Raltanex.Utils
             }
             File.Copy(sourceFile, targetFile, true);
             return defaultAction;
+        }
+
+        /// <summary>
+        /// Opens a file or an address with the desktop's opener: the shell on Windows, xdg-open
+        /// elsewhere (Mono's shell execution does not reach it).
+        /// </summary>
+        public static void ShellOpen(string fileOrAddress)
+        {
+            if (Environment.OSVersion.Platform != PlatformID.Unix)
+            {
+                Process.Start(fileOrAddress);
+            }
+            else
+            {
+                Process.Start("xdg-open", "\"" + (File.Exists(fileOrAddress) ? Path.GetFullPath(fileOrAddress) : fileOrAddress) + "\"");
+            }
         }
     }
 }

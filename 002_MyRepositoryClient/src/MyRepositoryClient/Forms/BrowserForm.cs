@@ -549,7 +549,7 @@ namespace Raltanex.MyRepositoryClient.Forms
                 }
                 // The file is opened only long enough to copy it into a new Bitmap; disposing the
                 // source releases the file lock so the cache can later replace or delete it.
-                using (Image image = Image.FromFile(file))
+                using (Image image = Image.FromFile(System.IO.Path.GetFullPath(file)))
                 {
                     pictureBox.Image = new Bitmap(image);              
                 }

@@ -239,7 +239,7 @@ namespace Raltanex.MyRepositoryClient.Logic
                 string path = string.Format(@"{0}\{1}_{2}\{3}_{4}_{5}.jpg", cacheDir, "Album", albumMember.AlbumId, typeOfThumb, albumMember.Id, versionNumber);
                 if (File.Exists(path))
                 {
-                    using (Image image = Image.FromFile(path))
+                    using (Image image = Image.FromFile(Path.GetFullPath(path)))
                         return new Bitmap(image);
                 }
             }

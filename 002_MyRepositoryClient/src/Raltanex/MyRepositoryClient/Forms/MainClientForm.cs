@@ -608,7 +608,7 @@ namespace Raltanex.MyRepositoryClient.Forms
         ReloadThumb (albumMemberDetail.UpdatedAlbumMember, lvi);
         // The new member is added to the in-memory list only when it is not already there, before
         // the file cache is rewritten from that list.
-        if (!currentAlbumMembers.Contains (albumMemberDetail.UpdatedAlbumMember))
+        if (!currentAlbumMembers.Contains (albumMemberDetail.UpdatedAlbumMember.Id))
           currentAlbumMembers.Add (albumMemberDetail.UpdatedAlbumMember.Id, albumMemberDetail.UpdatedAlbumMember);
         UpdateLocalCache ();
         listViewAlbumMembers.Sort ();
@@ -739,7 +739,7 @@ namespace Raltanex.MyRepositoryClient.Forms
         ProgressForm.Title = string.Format (Resources.T048, 1, 1);
         string fileName = CurrentClientLogic.RetreiveAlbumMemberFile (SelectedAlbumMember, SelectedAlbumMember.CurrentVersionNumber, ProgressForm, false);
         ProgressForm.StopAndClose ();
-        Process.Start (fileName);
+        FileSystemUtils.ShellOpen (fileName);
       }
     }
 
@@ -1047,7 +1047,7 @@ namespace Raltanex.MyRepositoryClient.Forms
           ListViewItem lvi = listViewAlbumMembers.Items.Add (albumMember.Name.ToString ());
           SetListView (albumMember, lvi, null);
           ReloadThumb (albumMember, lvi);
-          if (!currentAlbumMembers.Contains (albumMember))
+          if (!currentAlbumMembers.Contains (albumMember.Id))
             currentAlbumMembers.Add (albumMember.Id, albumMember);
         }
         UpdateLocalCache ();
@@ -1464,17 +1464,17 @@ namespace Raltanex.MyRepositoryClient.Forms
       string file = string.Format (@"{0}\Documentation\{1}\Documentation.html", Application.StartupPath, System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName);
       if (!File.Exists (file))
         file = string.Format (@"{0}\Documentation\Documentation.html", Application.StartupPath);
-      Process.Start (file);
+      FileSystemUtils.ShellOpen (file);
     }
 
     private void tsReportBug_Click (object sender, EventArgs e)
     {
-      Process.Start ("mailto:support@myrepository.example?subject=Bug:MyRepositoryClient");
+      FileSystemUtils.ShellOpen ("mailto:support@myrepository.example?subject=Bug:MyRepositoryClient");
     }
 
     private void tsDonate_Click (object sender, EventArgs e)
     {
-      Process.Start ("http://myrepository.example/Donate.aspx");
+      FileSystemUtils.ShellOpen ("http://myrepository.example/Donate.aspx");
     }
 
     #region Delegates
