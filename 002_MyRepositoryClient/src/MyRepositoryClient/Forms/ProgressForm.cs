@@ -1,6 +1,7 @@
 namespace Raltanex.MyRepositoryClient.Forms
 {
     using System;
+    using System.Collections.Generic;
     using System.Threading;
     using System.Windows.Forms;
     using Raltanex.Common;
@@ -11,6 +12,8 @@ namespace Raltanex.MyRepositoryClient.Forms
     public partial class ProgressForm : BaseForm, IProgressable
     {
         public bool isInProgress = false;
+
+        private List<Form> enabledForms = new List<Form>();
 
         public ProgressForm() : base()
         {
@@ -26,6 +29,16 @@ namespace Raltanex.MyRepositoryClient.Forms
         //.............................................................
         public void ShowProgress(Form parrent)
         {
+            // The dialog's modal loop disables the other windows; under Mono it does not enable
+            // them again from its own thread, so StopAndClose enables the ones enabled now.
+            enabledForms.Clear();
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form != this && form.Enabled)
+                {
+                    enabledForms.Add(form);
+                }
+            }
             this.Left = parrent.Left + parrent.Width - this.Width - 30;
             this.Top = parrent.Top + parrent.Height - this.Height - 30;
             progressBar.Style = ProgressBarStyle.Blocks;
@@ -208,6 +221,10 @@ namespace Raltanex.MyRepositoryClient.Forms
             while (this.IsHandleCreated)
             {
                 Thread.Sleep(50);
+            }
+            foreach (Form form in enabledForms)
+            {
+                form.Enabled = true;
             }
         }
     }

@@ -1,0 +1,306 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Raltanex.Common.CBO;
+using Raltanex.Common.Enums;
+using Raltanex.Common.Types;
+using Raltanex.MyRepositoryClient.Controls;
+using Raltanex.MyRepositoryClient.Forms;
+using Raltanex.MyRepositoryClient.Logic;
+using Raltanex.MyRepositoryData;
+using Raltanex.MyRepositoryData.Errors;
+using Raltanex.MyRepositoryNetwork;
+using Raltanex.MyRepositoryServer;
+using Raltanex.Utils;
+using Raltanex.Utils.Exceptions;
+using Xunit;
+
+namespace MyRepository.Tests
+{
+    /// <summary>
+    /// Refuses to insert programs; a plug-in as the client loads it from its plug-ins folder.
+    /// </summary>
+    public class NoProgramsPlugin : ClientPlugin
+    {
+        public override Image ButtonIcon
+        {
+            get { return new Bitmap(16, 16); }
+        }
+
+        public override string ToolTipText
+        {
+            get { return "No programs"; }
+        }
+
+        public override void OnUserClick(List<Document> allDocuments, List<Document> selectedDocuments)
+        {
+        }
+
+        public override void BeforeInsert(bool isInsertingNewVersion, Document document, List<string> fullTextKeys, ref string message)
+        {
+            if (document.Name.EndsWith(".exe"))
+            {
+                message = "No programs in " + document.AlbumName;
+            }
+        }
+    }
+
+    /// <summary>
+    /// The client's jobs through ClientLogic, as the forms call it, against the server stand-in.
+    /// </summary>
+    public class ClientJobTests : IDisposable
+    {
+        private readonly RepositoryServer server = new RepositoryServer(0, "admin", "secret", "Administrator");
+        private readonly string cacheRoot = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+        private readonly ClientLogic logic;
+
+        public ClientJobTests()
+        {
+            server.Start();
+            logic = Connect("secret", null);
+        }
+
+        public void Dispose()
+        {
+            logic.StopService();
+            server.Stop();
+            Directory.Delete(cacheRoot, true);
+        }
+
+        private ClientLogic Connect(string password, PluginContainer plugins)
+        {
+            ClientLogic connected = new ClientLogic(plugins);
+            BaseClientForm.CurrentClientLogic = connected;
+            connected.StartService("localhost", server.Port, new UserItem("admin", password), cacheRoot);
+            return connected;
+        }
+
+        private AlbumItem NewAlbum()
+        {
+            uint categoryId = logic.InsertCategory(new CategoryItem { Name = "Photos", IsPublic = true });
+            uint albumId = logic.InsertAlbum(new AlbumItem { CategoryId = categoryId, Name = "Summer" });
+            logic.ReloadCategories();
+            logic.ReloadAlbums();
+            return logic.GetAlbumById(albumId);
+        }
+
+        private string WriteFile(string name, byte[] content)
+        {
+            string file = Path.Combine(cacheRoot, name);
+            File.WriteAllBytes(file, content);
+            return file;
+        }
+
+        private AlbumMember Insert(ClientLogic client, MptCommandsEnum command, AlbumMember member, string name, byte[] content)
+        {
+            return client.InsertAlbumMember(command, member, WriteFile(name, content), null, null);
+        }
+
+        private AlbumMember Insert(AlbumItem album, string name, byte[] content)
+        {
+            return Insert(logic, MptCommandsEnum.InsertAlbumMember, new AlbumMember { AlbumId = album.Id, Name = name }, name, content);
+        }
+
+        private static byte[] Png(int width, int height)
+        {
+            using (Bitmap bitmap = new Bitmap(width, height))
+            using (MemoryStream stream = new MemoryStream())
+            {
+                bitmap.Save(stream, ImageFormat.Png);
+                return stream.ToArray();
+            }
+        }
+
+        [Fact]
+        public void ConnectsAndReloadsTheRepository()
+        {
+            AlbumItem album = NewAlbum();
+            logic.ReloadUsers();
+            Assert.True(logic.Connected);
+            Assert.Equal("admin", logic.LoggedUser.Identity.Name);
+            Assert.Equal("Photos", logic.GetCategoryNameByAlbumId(album.Id));
+            Assert.Equal(1, logic.GetAlbumsCountInCategory(album.CategoryId));
+            Assert.Contains(logic.RetreiveServerActivity(), change => change.UserName.Contains("Administrator"));
+        }
+
+        [Fact]
+        public void RefusesAWrongPassword()
+        {
+            Assert.Throws<AuthenticationException>(() => Connect("wrong", null));
+        }
+
+        [Fact]
+        public void StartsOfflineFromTheCacheOfAnEarlierSession()
+        {
+            AlbumItem album = NewAlbum();
+            Insert(album, "a.txt", Encoding.UTF8.GetBytes("cached"));
+            logic.ReloadUsers();
+            logic.ReloadCustomProperties();
+            logic.RetreiveAlbumMembers(album);
+            logic.StopService();
+
+            ClientLogic offline = new ClientLogic(null);
+            Assert.Throws<AuthenticationException>(() => offline.StartService_Offline(new UserItem("admin", "wrong"), cacheRoot, ClientLogic.RepositoryIdentity));
+            offline.StartService_Offline(new UserItem("admin", "secret"), cacheRoot, ClientLogic.RepositoryIdentity);
+            offline.ReloadCategories();
+            offline.ReloadAlbums();
+            Assert.False(offline.Connected);
+            Assert.Equal("a.txt", ((AlbumMember)offline.RetreiveAlbumMembers(offline.GetAlbumById(album.Id))[0]).Name);
+        }
+
+        [Fact]
+        public void InsertsUpdatesAndRemovesCategoriesAlbumsAndMembers()
+        {
+            AlbumItem album = NewAlbum();
+            CategoryItem other = logic.GetCategoryById(logic.InsertCategory(new CategoryItem { Name = "Work" }));
+            Assert.Null(other);
+            logic.ReloadCategories();
+            other = (CategoryItem)logic.Categories[1];
+            other.Comment = "Office";
+            Assert.Equal("Office", logic.UpdateCategory(other).Comment);
+            album.Name = "Winter";
+            Assert.Equal("Winter", logic.UpdateAlbum(album).Name);
+            album.CategoryId = other.Id;
+            Assert.Equal(other.Id, logic.UpdateCategoryOfAlbum(album).CategoryId);
+
+            AlbumMember member = Insert(album, "notes.txt", Encoding.UTF8.GetBytes("text"));
+            AlbumMember withoutFile = logic.InsertAlbumMember(MptCommandsEnum.InsertOnlyToRepository, new AlbumMember { AlbumId = album.Id, Name = "later.doc" }, null, null, null);
+            Assert.Equal(0, withoutFile.FileSize);
+            member.Comment = "draft";
+            Assert.Equal("draft", logic.UpdateAlbumMember(member).Comment);
+            logic.RemoveAlbumMember(member);
+            Assert.Equal(new[] { "later.doc" }, logic.RetreiveAlbumMembers(album).Values.Cast<AlbumMember>().Select(m => m.Name));
+
+            logic.RemoveAlbum(album);
+            logic.RemoveCategoryItem(other);
+            logic.ReloadCategories();
+            logic.ReloadAlbums();
+            Assert.Single(logic.Categories);
+            Assert.Empty(logic.Albums);
+            Assert.Throws<NoticeException>(() => logic.RetreiveAlbumMembers(album));
+        }
+
+        [Fact]
+        public void NewVersionBecomesCurrentAndAnOlderOneCanBeMadeCurrentAgain()
+        {
+            AlbumItem album = NewAlbum();
+            AlbumMember member = Insert(album, "plan.txt", Encoding.UTF8.GetBytes("one"));
+            member = Insert(logic, MptCommandsEnum.InsertVersion, member, "plan.txt", Encoding.UTF8.GetBytes("two"));
+            Assert.Equal(2, member.LastVersionNumber);
+            Assert.Equal(2, member.CurrentVersionNumber);
+            Assert.Equal("one", File.ReadAllText(logic.RetreiveAlbumMemberFile(member, 1, null, false)));
+            member.CurrentVersionNumber = 1;
+            member = logic.UpdateCurrentVersionOfAlbumMember(member);
+            Assert.Equal(1, member.CurrentVersionNumber);
+            Assert.Equal(3, member.FileSize);
+        }
+
+        [Fact]
+        public void SearchesByConditionsOnlineAndOffline()
+        {
+            AlbumItem album = NewAlbum();
+            Insert(album, "beach.png", Png(4, 4));
+            Insert(album, "notes.txt", Encoding.UTF8.GetBytes("x"));
+            logic.ReloadUsers();
+            logic.ReloadCustomProperties();
+            logic.RetreiveAlbumMembers(album);
+            AlbumMemberSearcher searcher = new AlbumMemberSearcher();
+            searcher.AddCriterium("Name", (int)IntegratedPropertyEnum.Name, ".PNG", SearchOperatorEnum.EndsWith);
+            int limit;
+            Assert.Equal("beach.png", ((AlbumMember)logic.Search(searcher, out limit)[0]).Name);
+
+            logic.StopService();
+            ClientLogic offline = new ClientLogic(null);
+            offline.StartService_Offline(new UserItem("admin", "secret"), cacheRoot, ClientLogic.RepositoryIdentity);
+            offline.ReloadAlbums();
+            OrderedDictionary found = offline.Search(searcher, out limit);
+            Assert.Single(found);
+            Assert.Equal(500, limit);
+        }
+
+        [Fact]
+        public void SearchesTheFullTextOfNamesAndTexts()
+        {
+            AlbumItem album = NewAlbum();
+            AlbumMember report = Insert(album, "Report.txt", Encoding.UTF8.GetBytes("Quarterly figures"));
+            Insert(album, "other.txt", Encoding.UTF8.GetBytes("nothing"));
+            int limit;
+            var found = logic.SearchFulltext("FIGURES report", out limit);
+            Assert.Equal(new[] { report.Id }, found.Keys);
+            Assert.Equal(new short[] { 1 }, found[report.Id].SecondObject);
+        }
+
+        [Fact]
+        public void AppendsPlaysAndRemovesAVoiceComment()
+        {
+            AlbumMember member = Insert(NewAlbum(), "a.txt", new byte[] { 1 });
+            member = logic.AppendVoiceComment(member, WriteFile("voice.wav", new byte[] { 5, 6, 7 }), null);
+            Assert.True(member.HasVoiceComment);
+            Assert.Equal(new byte[] { 5, 6, 7 }, File.ReadAllBytes(logic.RetreiveVoiceComment(member, null)));
+            Assert.False(logic.RemoveVoiceComment(member).HasVoiceComment);
+        }
+
+        [Fact]
+        public void RotatingAPictureMakesANewVersion()
+        {
+            AlbumMember member = Insert(NewAlbum(), "tall.png", Png(40, 20));
+            member = logic.RotateFlipImage(member, RotateFlipType.Rotate90FlipNone);
+            Assert.Equal(2, member.CurrentVersionNumber);
+            using (Image rotated = Image.FromFile(Path.GetFullPath(logic.RetreiveAlbumMemberFile(member, member.CurrentVersionNumber, null, false))))
+            {
+                Assert.Equal(new Size(20, 40), rotated.Size);
+            }
+            Assert.Equal(new Size(40, 20), logic.RetreiveThumb(member, 1, "Thumb").Size);
+        }
+
+        [Fact]
+        public void APluginCanRefuseAnInsert()
+        {
+            string folder = Path.Combine(cacheRoot, "ClientPlugins");
+            Directory.CreateDirectory(folder);
+            File.Copy(typeof(NoProgramsPlugin).Assembly.Location, Path.Combine(folder, "NoPrograms.dll"));
+            AlbumItem album = NewAlbum();
+            using (MainClientForm form = new MainClientForm())
+            {
+                ClientLogic withPlugins = Connect("secret", new PluginContainer(folder, form));
+                withPlugins.ReloadCategories();
+                withPlugins.ReloadAlbums();
+                Assert.Contains(form.tsPlugins.Items.Cast<ToolStripItem>(), button => button.ToolTipText == "No programs");
+                NoticeException refusal = Assert.Throws<NoticeException>(() => Insert(withPlugins, MptCommandsEnum.InsertAlbumMember, new AlbumMember { AlbumId = album.Id, Name = "setup.exe" }, "setup.exe", new byte[] { 1 }));
+                Assert.Equal("No programs in Summer", refusal.Message);
+                Insert(withPlugins, MptCommandsEnum.InsertAlbumMember, new AlbumMember { AlbumId = album.Id, Name = "ok.txt" }, "ok.txt", new byte[] { 1 });
+                Assert.Single(withPlugins.RetreiveAlbumMembers(album));
+            }
+        }
+
+        [Fact]
+        public void SearchRowsBecomeCriteriaAndABadNumberIsRefused()
+        {
+            logic.InsertCustomProperty(new CustomPropertyInfo { Name = "Rating", Type = TypeCode.Double });
+            logic.ReloadCustomProperties();
+            logic.ReloadCategories();
+            using (Form host = new Form())
+            {
+                SearchConditionUserControl conditions = new SearchConditionUserControl();
+                host.Controls.Add(conditions);
+                host.Show();
+                ComboBox property = conditions.Controls.OfType<ComboBox>().First();
+                property.SelectedIndex = property.Items.Count - 1;
+                TextBox value = conditions.Controls.OfType<TextBox>().Last();
+                AlbumMemberSearcher searcher = new AlbumMemberSearcher();
+                value.Text = "high";
+                Assert.Contains("Rating", Assert.Throws<NoticeException>(() => conditions.SetAlbumMemberSearcher(searcher)).Message);
+                value.Text = "4.5";
+                conditions.SetAlbumMemberSearcher(searcher);
+                Assert.Equal(4.5, searcher.searchCriteria.Single().Value);
+                Assert.Equal("Rating", ((CustomPropertyInfo)searcher.searchCriteria[0].Property).Name);
+            }
+        }
+    }
+}
