@@ -1,17 +1,18 @@
-using System;
-using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
-using Raltanex.Common.CBO;
-using Raltanex.MyRepositoryData.CBO;
 
 namespace Raltanex.MyRepositoryClient.Forms
 {
-    // SKELETON: to be written.
+    /// <summary>
+    /// The product name and version, and a thank-you to the holder of a donation ticket.
+    /// </summary>
     public partial class AboutForm : BaseClientForm
     {
         public AboutForm(string firstName)
         {
+            InitializeComponent();
+            lblAbout.Text = string.Format(lblAbout.Text, Application.ProductVersion);
+            lblThanks.Text = string.Format(lblThanks.Text, firstName);
+            lblThanks.Visible = firstName != null;
         }
     }
 }

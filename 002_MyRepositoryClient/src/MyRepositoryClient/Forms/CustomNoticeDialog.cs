@@ -1,17 +1,14 @@
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Windows.Forms;
-using Raltanex.Common.CBO;
-using Raltanex.MyRepositoryData.CBO;
-
 namespace Raltanex.MyRepositoryClient.Forms
 {
-    // SKELETON: to be written.
+    /// <summary>
+    /// Shows a message that may be too long for a message box.
+    /// </summary>
     public partial class CustomNoticeDialog : BaseForm
     {
         public CustomNoticeDialog(string message)
         {
+            InitializeComponent();
+            txbMessage.Text = message;
         }
     }
 }
