@@ -81,6 +81,8 @@ namespace Raltanex.MyRepositoryClient.Forms
             if (MessageBoxUtils.WarningOkCancel(new ComponentResourceManager(typeof(SettingsForm)).GetString("ClearCacheQuestion")) == DialogResult.OK)
             {
                 CurrentFileCache.ClearCache();
+                // Makes the cache's folders anew for the rest of the session.
+                CurrentClientLogic.CacheDirRoot = CurrentClientLogic.CacheDirRoot;
             }
         }
 

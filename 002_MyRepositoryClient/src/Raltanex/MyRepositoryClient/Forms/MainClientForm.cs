@@ -631,6 +631,7 @@ namespace Raltanex.MyRepositoryClient.Forms
         AlbumMemberDetail albumMemberDetail = new AlbumMemberDetail (li.Tag as AlbumMember);
         if (albumMemberDetail.ShowDialog (this) == DialogResult.OK)
         {
+          li.Text = albumMemberDetail.UpdatedAlbumMember.Name;
           SetListView (albumMemberDetail.UpdatedAlbumMember, li, null);
           ReloadThumb (albumMemberDetail.UpdatedAlbumMember, li);
           UpdateLocalCache (albumMemberDetail.UpdatedAlbumMember);
