@@ -1,17 +1,40 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
-using Raltanex.Common.CBO;
-using Raltanex.MyRepositoryData.CBO;
+using Raltanex.MyRepositoryClient.Properties;
 
 namespace Raltanex.MyRepositoryClient.Forms
 {
-    // SKELETON: to be written.
+    /// <summary>
+    /// The slide show options; OK saves them, Cancel changes nothing (and aborts the slide show).
+    /// </summary>
     public partial class SetSlideShowForm : BaseClientForm
     {
         public SetSlideShowForm()
         {
+            InitializeComponent();
+        }
+
+        /// <summary>
+        /// Read on every showing: the browser reuses one instance.
+        /// </summary>
+        private void SetSlideShowForm_VisibleChanged(object sender, EventArgs e)
+        {
+            if (!Visible)
+            {
+                return;
+            }
+            numSeconds.Value = Math.Max(numSeconds.Minimum, Math.Min(numSeconds.Maximum, Settings.Default.TimeToNextSlide / 1000m));
+            rbRandom.Checked = Settings.Default.SlideShowType == 1;
+            rbInOrder.Checked = !rbRandom.Checked;
+            chbDisabled.Checked = Settings.Default.SetSlideShowFormDisabled;
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            Settings.Default.TimeToNextSlide = (int)(numSeconds.Value * 1000);
+            Settings.Default.SlideShowType = rbRandom.Checked ? 1 : 0;
+            Settings.Default.SetSlideShowFormDisabled = chbDisabled.Checked;
+            Settings.Default.Save();
         }
     }
 }
