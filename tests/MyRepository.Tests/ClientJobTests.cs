@@ -302,5 +302,28 @@ namespace MyRepository.Tests
                 Assert.Equal("Rating", ((CustomPropertyInfo)searcher.searchCriteria[0].Property).Name);
             }
         }
+        [Fact]
+        public void CustomPropertyValuesAreCheckedAgainstTheirTypeAndExpression()
+        {
+            CustomPropertyInfo place = new CustomPropertyInfo { Id = 1, Name = "Place", Type = TypeCode.String, RegularExpression = "^[A-Z]" };
+            CustomPropertyInfo rating = new CustomPropertyInfo { Id = 2, Name = "Rating", Type = TypeCode.Double };
+            AlbumMember member = new AlbumMember();
+            member.CustomProperties[2] = 1.0;
+            using (CustomPropertiesUserControl editor = new CustomPropertiesUserControl { ShowCheckBoxes = true })
+            {
+                editor.LoadCustomProperties(new List<CustomPropertyInfo> { place, rating }, member);
+                TextBox[] values = editor.Controls.OfType<TextBox>().ToArray();
+                values[0].Text = "paris";
+                Assert.False(editor.ValidateAll());
+                values[0].Text = "Paris";
+                values[1].Text = "four";
+                Assert.False(editor.ValidateAll());
+                values[1].Text = "4";
+                Assert.True(editor.ValidateAll());
+                editor.SetProperties(member);
+                Assert.Equal("Paris", member.CustomProperties[1]);
+                Assert.Equal(4.0, member.CustomProperties[2]);
+            }
+        }
     }
 }
