@@ -1,13 +1,12 @@
 using System;
-using System.Collections.Generic;
-using System.Drawing;
 using System.Windows.Forms;
-using Raltanex.Common.CBO;
-using Raltanex.MyRepositoryData.CBO;
 
 namespace Raltanex.MyRepositoryClient.Forms
 {
-    // SKELETON: to be written.
+    /// <summary>
+    /// Compares list view items by one column: by the sub-items' Tags when both are comparable values of
+    /// one type, otherwise by their text ignoring case.
+    /// </summary>
     public class ListViewColumnSorter : System.Collections.IComparer
     {
         public int SortColumn { get; set; }
@@ -16,7 +15,26 @@ namespace Raltanex.MyRepositoryClient.Forms
 
         public int Compare(object x, object y)
         {
-            return 0;
+            if (Order == SortOrder.None)
+                return 0;
+            int result = Compare(GetSubItem(x), GetSubItem(y));
+            return Order == SortOrder.Descending ? -result : result;
+        }
+
+        private ListViewItem.ListViewSubItem GetSubItem(object item)
+        {
+            var subItems = ((ListViewItem)item).SubItems;
+            return SortColumn >= 0 && SortColumn < subItems.Count ? subItems[SortColumn] : null;
+        }
+
+        private static int Compare(ListViewItem.ListViewSubItem a, ListViewItem.ListViewSubItem b)
+        {
+            // A missing sub-item sorts first.
+            if (a == null || b == null)
+                return (a == null ? 0 : 1) - (b == null ? 0 : 1);
+            if (a.Tag is IComparable && b.Tag != null && a.Tag.GetType() == b.Tag.GetType())
+                return ((IComparable)a.Tag).CompareTo(b.Tag);
+            return string.Compare(a.Text, b.Text, StringComparison.CurrentCultureIgnoreCase);
         }
     }
 }

@@ -2,27 +2,96 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Raltanex.Common.Interfaces;
+using Raltanex.Common.CBO;
 
 namespace Raltanex.Common.Controls
 {
-    // SKELETON: to be written.
+    /// <summary>
+    /// A TreeView that keeps the selected category or album across a reload and scrolls while dragging.
+    /// </summary>
     public class AdvancedTreeView : TreeView
     {
+        private Type savedType;
+        private uint savedId;
+
         public AdvancedTreeView(IContainer container)
         {
+            container.Add(this);
         }
 
+        /// <summary>
+        /// Remembers the item to select after a reload: the given one, or the selected node's item when none is given.
+        /// </summary>
         public void SaveState(Type selectedCBOType, uint selectedItemId)
         {
+            savedType = selectedCBOType;
+            savedId = selectedItemId;
+            if (selectedCBOType == null || selectedItemId == 0)
+            {
+                object tag = SelectedNode == null ? null : SelectedNode.Tag;
+                savedType = tag == null ? null : tag.GetType();
+                savedId = GetId(tag);
+            }
         }
 
+        /// <summary>
+        /// Selects and shows the node of the remembered item, if it is among the nodes.
+        /// </summary>
         public void LoadState(TreeNodeCollection nodes)
         {
+            TreeNode node = savedType == null ? null : Find(nodes);
+            if (node != null)
+            {
+                SelectedNode = node;
+                node.EnsureVisible();
+            }
         }
 
+        /// <summary>
+        /// Scrolls one node up or down when the mouse is near the top or bottom edge.
+        /// </summary>
         public void DragScroll()
         {
+            Point pt = PointToClient(Control.MousePosition);
+            TreeNode top = TopNode;
+            if (top == null)
+                return;
+            if (pt.Y < ItemHeight)
+            {
+                if (top.PrevVisibleNode != null)
+                    top.PrevVisibleNode.EnsureVisible();
+            }
+            else if (pt.Y > ClientSize.Height - ItemHeight)
+            {
+                // Walk to the first node below the visible rows and bring it into view.
+                TreeNode node = top;
+                for (int i = ClientSize.Height / ItemHeight; i > 0 && node != null; i--)
+                    node = node.NextVisibleNode;
+                if (node != null)
+                    node.EnsureVisible();
+            }
+        }
+
+        private TreeNode Find(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode node in nodes)
+            {
+                if (node.Tag != null && node.Tag.GetType() == savedType && GetId(node.Tag) == savedId)
+                    return node;
+                TreeNode found = Find(node.Nodes);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        private static uint GetId(object tag)
+        {
+            if (tag is CategoryItem)
+                return ((CategoryItem)tag).Id;
+            if (tag is AlbumItem)
+                return ((AlbumItem)tag).Id;
+            return 0;
         }
     }
 }
