@@ -30,7 +30,10 @@ namespace Raltanex.MyRepositoryClient.Forms
         public void ShowProgress(Form parrent)
         {
             // The dialog's modal loop disables the other windows; under Mono it does not enable
-            // them again from its own thread, so StopAndClose enables the ones enabled now.
+            // them again from its own thread, so StopAndClose enables the ones enabled now. Mono
+            // also raises FormClosing when StopAndClose hides the dialog, so a new run starts
+            // without the cancel request that this left.
+            Cancel = false;
             enabledForms.Clear();
             foreach (Form form in Application.OpenForms)
             {
