@@ -112,8 +112,8 @@ namespace Raltanex.MyRepositoryClient.Controls
             // Both the click handler and the selection handler cast Tag back to ConditioRow, so
             // Tag must be set before the handler is attached and called below.
             cb1.Tag = conditionsControl.Last();
-            cb1.SelectedIndexChanged += new EventHandler(cbProperty_SelectedIndexChanged);
             Controls.AddRange(new Control[] { cb1, cb2, txt1, btnMinus });
+            cb1.SelectedIndexChanged += new EventHandler(cbProperty_SelectedIndexChanged);
 
             ScrollToControl(txt1);
 
