@@ -65,7 +65,6 @@ namespace Raltanex.MyRepositoryClient.Forms
         private void Apply(string title, Func<AlbumMember, AlbumMember> operation)
         {
             MainClientForm owner = (MainClientForm)Owner;
-            SimpleProgressForm.Cancel = false;
             SimpleProgressForm.ShowProgress(this);
             try
             {
