@@ -20,10 +20,12 @@ namespace Raltanex.MyRepositoryClient
 
         /// <summary>
         /// An exception that leaves an event handler is shown to the user: a notice as
-        /// information, a warning as a warning, anything else as an error.
+        /// information, a warning as a warning, anything else as an error. The progress windows
+        /// of the operation that failed are stopped first, so the main window is usable again.
         /// </summary>
         static void Application_ThreadException(object sender, ThreadExceptionEventArgs e)
         {
+            BaseClientForm.StopProgressForms();
             if (e.Exception is NoticeException)
             {
                 MessageBoxUtils.InfoOk(e.Exception.Message);

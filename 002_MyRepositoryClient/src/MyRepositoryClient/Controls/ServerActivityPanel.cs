@@ -34,12 +34,18 @@ namespace Raltanex.MyRepositoryClient.Controls
         }
 
         /// <summary>
-        /// Remembers the newest listed change as seen (Settings.Default.LastSeenActivityDate).
+        /// Remembers the newest listed change as seen (Settings.Default.LastSeenActivityDate). The
+        /// setting keeps whole seconds, so dates are saved and compared in whole seconds.
         /// </summary>
         public void SaveActivityDates()
         {
-            if (newestDate > Settings.Default.LastSeenActivityDate)
-                Settings.Default.LastSeenActivityDate = newestDate;
+            if (WholeSeconds(newestDate) > Settings.Default.LastSeenActivityDate)
+                Settings.Default.LastSeenActivityDate = WholeSeconds(newestDate);
+        }
+
+        private static DateTime WholeSeconds(DateTime date)
+        {
+            return date.AddTicks(-(date.Ticks % TimeSpan.TicksPerSecond));
         }
 
         /// <summary>
@@ -62,7 +68,7 @@ namespace Raltanex.MyRepositoryClient.Controls
                 var lvi = lstActivity.Items.Add(change.Date.ToString());
                 lvi.SubItems.Add(change.UserName);
                 lvi.SubItems.Add(change.Description);
-                if (change.Date > Settings.Default.LastSeenActivityDate)
+                if (WholeSeconds(change.Date) > Settings.Default.LastSeenActivityDate)
                     lvi.Font = new Font(lstActivity.Font, FontStyle.Bold);
                 if (change.Date > newestDate)
                     newestDate = change.Date;

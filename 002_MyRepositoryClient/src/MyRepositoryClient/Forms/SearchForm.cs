@@ -68,6 +68,15 @@ namespace Raltanex.MyRepositoryClient.Forms
             }
 
             phrase = null;
+            // Under Mono a value control may not have taken a one-keystroke edit yet, so its typed
+            // text is read.
+            foreach (Control control in searchConditionUserControl.Controls)
+            {
+                NumericUpDown number = control as NumericUpDown;
+                decimal typed;
+                if (number != null && decimal.TryParse(number.Text, out typed))
+                    number.Value = Math.Max(number.Minimum, Math.Min(number.Maximum, typed));
+            }
             // The control fills the searcher's criteria, so the empty check below has to come
             // after this call.
             searchConditionUserControl.SetAlbumMemberSearcher(Searcher);

@@ -31,6 +31,12 @@ namespace Raltanex.MyRepositoryClient.Forms
 
         private void btnOK_Click(object sender, EventArgs e)
         {
+            // Under Mono the control may not have taken a one-keystroke edit yet, so the typed text is read.
+            decimal typed;
+            if (decimal.TryParse(numSeconds.Text, out typed))
+            {
+                numSeconds.Value = Math.Max(numSeconds.Minimum, Math.Min(numSeconds.Maximum, typed));
+            }
             Settings.Default.TimeToNextSlide = (int)(numSeconds.Value * 1000);
             Settings.Default.SlideShowType = rbRandom.Checked ? 1 : 0;
             Settings.Default.SetSlideShowFormDisabled = chbDisabled.Checked;

@@ -13,6 +13,7 @@ namespace Raltanex.Common.Controls
     {
         private Type savedType;
         private uint savedId;
+        private uint savedCategoryId;
 
         public AdvancedTreeView(IContainer container)
         {
@@ -32,17 +33,19 @@ namespace Raltanex.Common.Controls
                 savedType = tag == null ? null : tag.GetType();
                 savedId = GetId(tag);
             }
+            savedCategoryId = SelectedNode != null && SelectedNode.Tag is AlbumItem ? ((AlbumItem)SelectedNode.Tag).CategoryId : 0;
         }
 
         /// <summary>
-        /// Selects and shows the node of the remembered item, if it is among the nodes.
+        /// Selects and shows the node of the remembered item. When it is gone, the selection moves to
+        /// the remembered album's category, or to no node, so that AfterSelect reloads what is shown.
         /// </summary>
         public void LoadState(TreeNodeCollection nodes)
         {
-            TreeNode node = savedType == null ? null : Find(nodes);
+            TreeNode node = Find(nodes, savedType, savedId) ?? Find(nodes, typeof(CategoryItem), savedCategoryId);
+            SelectedNode = node;
             if (node != null)
             {
-                SelectedNode = node;
                 node.EnsureVisible();
             }
         }
@@ -72,13 +75,15 @@ namespace Raltanex.Common.Controls
             }
         }
 
-        private TreeNode Find(TreeNodeCollection nodes)
+        private static TreeNode Find(TreeNodeCollection nodes, Type type, uint id)
         {
+            if (type == null)
+                return null;
             foreach (TreeNode node in nodes)
             {
-                if (node.Tag != null && node.Tag.GetType() == savedType && GetId(node.Tag) == savedId)
+                if (node.Tag != null && node.Tag.GetType() == type && GetId(node.Tag) == id)
                     return node;
-                TreeNode found = Find(node.Nodes);
+                TreeNode found = Find(node.Nodes, type, id);
                 if (found != null)
                     return found;
             }

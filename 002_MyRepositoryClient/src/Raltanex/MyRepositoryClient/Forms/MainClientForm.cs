@@ -200,6 +200,8 @@ namespace Raltanex.MyRepositoryClient.Forms
     private void MainClientForm_FormClosing (object sender, FormClosingEventArgs e)
     {
       StopProgressForms ();
+      searchForm.Dispose ();
+      aboutForm.Dispose ();
       CurrentClientLogic.StopService ();
       Settings.Default.CurrentView = (int)currentview;
       // Size and location are saved only in Normal state, so a maximized window restores to its
@@ -1126,9 +1128,8 @@ namespace Raltanex.MyRepositoryClient.Forms
           {
             SimpleProgressForm.StopAndClose ();
           }
-          ReloadDatabase ();
-          // The dragged node is selected again after the tree reload.
-          treeViewAlbums.SelectedNode = tni;
+          // The moved album is selected again after the tree reload.
+          ReloadDatabase (typeof (AlbumItem), selectedAlbum.Id);
           return;
         }
       }
