@@ -30,7 +30,7 @@ namespace Raltanex.MyRepositoryServer
 
         public static Image RotateFlip(Image image, RotateFlipType rotateFlipType)
         {
-            Bitmap copy = new Bitmap(image);
+            Bitmap copy = (Bitmap)image.Clone();
             copy.RotateFlip(rotateFlipType);
             return copy;
         }
@@ -57,13 +57,21 @@ namespace Raltanex.MyRepositoryServer
                 new float[] { 0, 0, 0, 1, 0 },
                 new float[] { offset, offset, offset, 0, 1 }
             });
-            Bitmap result = new Bitmap(image.Width, image.Height);
-            using (Graphics graphics = Graphics.FromImage(result))
-            using (ImageAttributes attributes = new ImageAttributes())
+            // Pixel by pixel: libgdiplus wraps a ColorMatrix's results below 0 instead of clamping them.
+            Bitmap result = new Bitmap(image);
+            for (int y = 0; y < result.Height; y++)
             {
-                attributes.SetColorMatrix(matrix);
-                graphics.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height),
-                    0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attributes);
+                for (int x = 0; x < result.Width; x++)
+                {
+                    Color color = result.GetPixel(x, y);
+                    int[] channels = new int[3];
+                    for (int i = 0; i < 3; i++)
+                    {
+                        float value = color.R * matrix[0, i] + color.G * matrix[1, i] + color.B * matrix[2, i] + 255 * offset;
+                        channels[i] = (int)Math.Round(Math.Max(0, Math.Min(255, value)));
+                    }
+                    result.SetPixel(x, y, Color.FromArgb(color.A, channels[0], channels[1], channels[2]));
+                }
             }
             return result;
         }
