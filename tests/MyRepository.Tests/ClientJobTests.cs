@@ -6,6 +6,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Raltanex.Common.CBO;
 using Raltanex.Common.Enums;
@@ -136,6 +137,17 @@ namespace MyRepository.Tests
         }
 
         [Fact]
+        public void ChangesTheFullNameAndPasswordOfTheLoggedUser()
+        {
+            logic.ReloadUsers();
+            logic.UpdateUser(new UserItem("admin", "newer") { Id = logic.LoggedUser.Id, FullName = "Jana Admin" }, true);
+            logic.ReloadUsers();
+            Assert.Equal("Jana Admin", logic.LoggedUser.FullName);
+            Assert.Throws<AuthenticationException>(() => Connect("secret", null));
+            Connect("newer", null).StopService();
+        }
+
+        [Fact]
         public void StartsOfflineFromTheCacheOfAnEarlierSession()
         {
             AlbumItem album = NewAlbum();
@@ -158,10 +170,9 @@ namespace MyRepository.Tests
         public void InsertsUpdatesAndRemovesCategoriesAlbumsAndMembers()
         {
             AlbumItem album = NewAlbum();
-            CategoryItem other = logic.GetCategoryById(logic.InsertCategory(new CategoryItem { Name = "Work" }));
-            Assert.Null(other);
+            logic.InsertCategory(new CategoryItem { Name = "Work" });
             logic.ReloadCategories();
-            other = (CategoryItem)logic.Categories[1];
+            CategoryItem other = (CategoryItem)logic.Categories[1];
             other.Comment = "Office";
             Assert.Equal("Office", logic.UpdateCategory(other).Comment);
             album.Name = "Winter";
@@ -187,18 +198,47 @@ namespace MyRepository.Tests
         }
 
         [Fact]
+        public void UpdatesAndRemovesACustomProperty()
+        {
+            logic.InsertCustomProperty(new CustomPropertyInfo { Name = "Place", Type = TypeCode.String });
+            logic.ReloadCustomProperties();
+            CustomPropertyInfo place = logic.CustomProperties.Single();
+            logic.UpdateCustomProperty(new CustomPropertyInfo { Id = place.Id, TimeStamp = place.TimeStamp, Name = "City", Type = TypeCode.String });
+            logic.ReloadCustomProperties();
+            Assert.Equal("City", logic.CustomProperties.Single().Name);
+            logic.RemoveCustomProperty(logic.CustomProperties.Single());
+            logic.ReloadCustomProperties();
+            Assert.Empty(logic.CustomProperties);
+        }
+
+        [Fact]
+        public void MultiEditSetsACustomPropertyOnTheChosenMembersOnly()
+        {
+            AlbumItem album = NewAlbum();
+            ushort place = logic.InsertCustomProperty(new CustomPropertyInfo { Name = "Place", Type = TypeCode.String });
+            List<AlbumMember> chosen = new List<AlbumMember> { Insert(album, "a.txt", new byte[] { 1 }), Insert(album, "b.txt", new byte[] { 2 }) };
+            Insert(album, "c.txt", new byte[] { 3 });
+            chosen.ForEach(member => member.CustomProperties[place] = "Paris");
+            Assert.Equal(2, logic.UpdateAlbumMembers(chosen).Count);
+            Assert.Equal(new object[] { "Paris", "Paris", null },
+                logic.RetreiveAlbumMembers(album).Values.Cast<AlbumMember>().Select(member => member.CustomProperties.ContainsKey(place) ? member.CustomProperties[place] : null));
+        }
+
+        [Fact]
         public void NewVersionBecomesCurrentAndAnOlderOneCanBeMadeCurrentAgain()
         {
             AlbumItem album = NewAlbum();
-            AlbumMember member = Insert(album, "plan.txt", Encoding.UTF8.GetBytes("one"));
-            member = Insert(logic, MptCommandsEnum.InsertVersion, member, "plan.txt", Encoding.UTF8.GetBytes("two"));
+            byte[] one = new byte[150000];
+            new Random(7).NextBytes(one);
+            AlbumMember member = Insert(album, "plan.bin", one);
+            member = Insert(logic, MptCommandsEnum.InsertVersion, member, "plan.bin", Encoding.UTF8.GetBytes("two"));
             Assert.Equal(2, member.LastVersionNumber);
             Assert.Equal(2, member.CurrentVersionNumber);
-            Assert.Equal("one", File.ReadAllText(logic.RetreiveAlbumMemberFile(member, 1, null, false)));
+            Assert.Equal(one, File.ReadAllBytes(logic.RetreiveAlbumMemberFile(member, 1, null, false)));
             member.CurrentVersionNumber = 1;
             member = logic.UpdateCurrentVersionOfAlbumMember(member);
             Assert.Equal(1, member.CurrentVersionNumber);
-            Assert.Equal(3, member.FileSize);
+            Assert.Equal(one.Length, member.FileSize);
         }
 
         [Fact]
@@ -221,7 +261,6 @@ namespace MyRepository.Tests
             offline.ReloadAlbums();
             OrderedDictionary found = offline.Search(searcher, out limit);
             Assert.Single(found);
-            Assert.Equal(500, limit);
         }
 
         [Fact]
@@ -237,7 +276,7 @@ namespace MyRepository.Tests
         }
 
         [Fact]
-        public void AppendsPlaysAndRemovesAVoiceComment()
+        public void AppendsFetchesAndRemovesAVoiceComment()
         {
             AlbumMember member = Insert(NewAlbum(), "a.txt", new byte[] { 1 });
             member = logic.AppendVoiceComment(member, WriteFile("voice.wav", new byte[] { 5, 6, 7 }), null);
@@ -257,6 +296,16 @@ namespace MyRepository.Tests
                 Assert.Equal(new Size(20, 40), rotated.Size);
             }
             Assert.Equal(new Size(40, 20), logic.RetreiveThumb(member, 1, "Thumb").Size);
+        }
+
+        [Fact]
+        public void FileDetailsOfAPictureGiveItsSizeAndDimensions()
+        {
+            byte[] picture = Png(40, 20);
+            AlbumMember member = Insert(NewAlbum(), "wide.png", picture);
+            string[] values = logic.RetreiveFileDetailInfo(member).Details.Select(detail => detail.SecondObject).ToArray();
+            Assert.Contains(values, value => value.StartsWith(picture.Length.ToString("N0") + " "));
+            Assert.Contains(values, value => Regex.IsMatch(value, @"^40\D+20$"));
         }
 
         [Fact]

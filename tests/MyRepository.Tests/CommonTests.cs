@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Specialized;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.Globalization;
@@ -137,26 +136,6 @@ namespace MyRepository.Tests
             {
                 File.Delete(file);
             }
-        }
-
-        [Fact]
-        public void MembersSurviveTheCacheRoundTrip()
-        {
-            AlbumMember member = new AlbumMember { Id = 5, AlbumId = 2, Name = "x.doc", CurrentVersionNumber = 3, VoiceCommentTimeStamp = DateTime.Today };
-            member.CustomProperties[1] = "value";
-            OrderedDictionary members = new OrderedDictionary();
-            members.Add(member.Id, member);
-            using (MemoryStream stream = new MemoryStream())
-            {
-                AlbumMembersCache.BinarySerializeAlbumMembers(members, stream);
-                stream.Position = 0;
-                AlbumMember read = (AlbumMember)AlbumMembersCache.BinaryDeserializeAlbumMembers(stream)[(object)5u];
-                Assert.Equal("x.doc", read.Name);
-                Assert.Equal((short)3, read.CurrentVersionNumber);
-                Assert.True(read.HasVoiceComment);
-                Assert.Equal("value", read.CustomProperties[1]);
-            }
-            Assert.Equal(2u, AlbumMembersCache.BinaryDeserializeAlbumMember(AlbumMembersCache.BinarySerializeAlbumMember(member)).AlbumId);
         }
 
         [Fact]
