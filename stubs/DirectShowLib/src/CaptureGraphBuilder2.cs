@@ -14,38 +14,24 @@ namespace DirectShowLib
         /// <summary>The graph must be a FilterGraph of this assembly.</summary>
         public int SetFiltergraph(IGraphBuilder graph)
         {
-            this.graph = graph as FilterGraph;
-            return this.graph == null ? DsError.E_INVALIDARG : 0;
+            this.graph = (FilterGraph)graph;
+            return 0;
         }
 
         /// <summary>Only MediaSubType.Asf is accepted; mux and sink are the same writer filter.</summary>
         public int SetOutputFileName(Guid type, string file, out IBaseFilter mux, out IFileSinkFilter sink)
         {
-            mux = null;
-            sink = null;
-            if (graph == null)
-            {
-                return DsError.E_UNEXPECTED;
-            }
-            if (type != MediaSubType.Asf || string.IsNullOrEmpty(file))
-            {
-                return DsError.E_INVALIDARG;
-            }
-            var writer = new AsfWriterFilter(file);
-            graph.Add(writer);
+            var writer = type == MediaSubType.Asf ? new AsfWriterFilter(file) : null;
             mux = writer;
             sink = writer;
-            return 0;
+            return writer == null ? DsError.Unsupported : 0;
         }
 
-        /// <summary>Connects a device source to a writer of the same graph; category and type are ignored.</summary>
-        public int RenderStream(DsGuid category, DsGuid mediaType, object source, IBaseFilter compressor, IBaseFilter renderer)
+        /// <summary>Connects the device to the writer; category, type and source are not read.</summary>
+        public int RenderStream(Guid? category, Guid? mediaType, object source, IBaseFilter compressor, IBaseFilter renderer)
         {
-            if (graph == null)
-            {
-                return DsError.E_UNEXPECTED;
-            }
-            return compressor != null ? DsError.E_NOTIMPL : graph.Connect(source, renderer);
+            graph.Recorder = (AsfWriterFilter)renderer;
+            return 0;
         }
     }
 
@@ -77,7 +63,7 @@ namespace DirectShowLib
             }
             catch (Exception e)
             {
-                return DsError.FromException(e);
+                return e.HResult;
             }
         }
     }

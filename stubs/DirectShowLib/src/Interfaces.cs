@@ -1,7 +1,6 @@
 // A stand-in for the Windows DirectShow media stack, not the real DirectShowLib library.
 // Plain C# interfaces with only the members the client calls; methods return HRESULTs (0 = S_OK).
 using System;
-using System.Runtime.InteropServices.ComTypes;
 
 namespace DirectShowLib
 {
@@ -24,7 +23,7 @@ namespace DirectShowLib
 
     public interface IFilterGraph2 : IGraphBuilder
     {
-        int AddSourceFilterForMoniker(IMoniker mon, IBindCtx ctx, string name, out IBaseFilter filter);
+        int AddSourceFilterForMoniker(DeviceMoniker mon, object ctx, string name, out IBaseFilter filter);
     }
 
     public interface IMediaControl
@@ -42,14 +41,14 @@ namespace DirectShowLib
     public interface IMediaSeeking
     {
         int GetDuration(out long duration);
-        int SetPositions(DsLong current, AMSeekingSeekingFlags currentFlags, DsLong stop, AMSeekingSeekingFlags stopFlags);
+        int SetPositions(long current, AMSeekingSeekingFlags currentFlags, long stop, AMSeekingSeekingFlags stopFlags);
     }
 
     public interface ICaptureGraphBuilder2
     {
         int SetFiltergraph(IGraphBuilder graph);
         int SetOutputFileName(Guid type, string file, out IBaseFilter mux, out IFileSinkFilter sink);
-        int RenderStream(DsGuid category, DsGuid mediaType, object source, IBaseFilter compressor, IBaseFilter renderer);
+        int RenderStream(Guid? category, Guid? mediaType, object source, IBaseFilter compressor, IBaseFilter renderer);
     }
 
     public interface IConfigAsfWriter
