@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 using Raltanex.Common.CBO;
 using Raltanex.Utils;
@@ -41,7 +40,7 @@ namespace Raltanex.MyRepositoryClient.Forms
         {
             if (txbName.Text.Trim().Length == 0)
             {
-                MessageBoxUtils.WarningOk(new ComponentResourceManager(typeof(AlbumDetailForm)).GetString("msgName"));
+                MessageBoxUtils.WarningOk(Properties.Resources.T103);
                 return;
             }
             if (album == null)

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.IO;
 using System.Windows.Forms;
 using DirectShowFeatures.DXClasses;
@@ -70,7 +69,7 @@ namespace Raltanex.MyRepositoryClient.Forms
             string name = txbName.Text.Trim();
             if (name.Length == 0 || name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0)
             {
-                MessageBoxUtils.WarningOk(new ComponentResourceManager(typeof(AlbumMemberDetail)).GetString("NameRequired"));
+                MessageBoxUtils.WarningOk(Properties.Resources.T101);
                 txbName.Focus();
                 return;
             }

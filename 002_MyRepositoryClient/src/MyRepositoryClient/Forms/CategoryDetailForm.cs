@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Windows.Forms;
 using Raltanex.Common.CBO;
 using Raltanex.Utils;
@@ -51,7 +50,7 @@ namespace Raltanex.MyRepositoryClient.Forms
         {
             if (txbName.Text.Trim().Length == 0)
             {
-                MessageBoxUtils.WarningOk(new ComponentResourceManager(typeof(CategoryDetailForm)).GetString("msgName"));
+                MessageBoxUtils.WarningOk(Properties.Resources.T102);
                 return;
             }
             CategoryItem item = category == null ? new CategoryItem() : (CategoryItem)ArrayTools.BinaryDeserializeObject(ArrayTools.BinarySerializeObject(category));

@@ -60,7 +60,7 @@ namespace Raltanex.MyRepositoryClient.Forms
 
         private void btnDelete_Click(object sender, EventArgs e)
         {
-            if (MessageBoxUtils.WarningOkCancel(string.Format(texts.GetString("msgDelete"), SelectedProperty.Name)) == DialogResult.OK)
+            if (MessageBoxUtils.WarningOkCancel(string.Format(Properties.Resources.T104, SelectedProperty.Name)) == DialogResult.OK)
             {
                 CurrentClientLogic.RemoveCustomProperty(SelectedProperty);
                 LoadProperties();

@@ -12,7 +12,6 @@ namespace Raltanex.MyRepositoryClient.Forms
             lblSize = new Label();
             numWidth = new NumericUpDown();
             numHeight = new NumericUpDown();
-            chbKeepProportions = new CheckBox();
             btnResize = new Button();
             cmbRotateFlip = new ComboBox();
             btnRotateFlip = new Button();
@@ -37,9 +36,6 @@ namespace Raltanex.MyRepositoryClient.Forms
             numHeight.Maximum = 20000;
             numHeight.Minimum = 1;
             numHeight.Value = 600;
-            resources.ApplyResources(chbKeepProportions, "chbKeepProportions");
-            chbKeepProportions.AutoSize = true;
-            chbKeepProportions.Checked = true;
             resources.ApplyResources(btnResize, "btnResize");
             btnResize.Click += btnResize_Click;
             resources.ApplyResources(cmbRotateFlip, "cmbRotateFlip");
@@ -77,7 +73,6 @@ namespace Raltanex.MyRepositoryClient.Forms
             Controls.Add(lblSize);
             Controls.Add(numWidth);
             Controls.Add(numHeight);
-            Controls.Add(chbKeepProportions);
             Controls.Add(btnResize);
             Controls.Add(cmbRotateFlip);
             Controls.Add(btnRotateFlip);
@@ -102,7 +97,6 @@ namespace Raltanex.MyRepositoryClient.Forms
         private Label lblSize;
         private NumericUpDown numWidth;
         private NumericUpDown numHeight;
-        private CheckBox chbKeepProportions;
         private Button btnResize;
         private ComboBox cmbRotateFlip;
         private Button btnRotateFlip;

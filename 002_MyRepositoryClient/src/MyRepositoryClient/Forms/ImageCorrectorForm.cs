@@ -29,25 +29,10 @@ namespace Raltanex.MyRepositoryClient.Forms
             cmbRotateFlip.SelectedIndex = 0;
         }
 
-        /// <summary>
-        /// Keeping proportions fits each picture into width x height, with the proportions of its
-        /// middle thumbnail.
-        /// </summary>
         private void btnResize_Click(object sender, EventArgs e)
         {
-            Apply(btnResize.Text, member =>
-            {
-                Size size = new Size((int)numWidth.Value, (int)numHeight.Value);
-                using (Image thumb = chbKeepProportions.Checked ? CurrentClientLogic.RetreiveThumb(member, member.CurrentVersionNumber, "MiddleThumb") : null)
-                {
-                    if (thumb != null)
-                    {
-                        float scale = Math.Min((float)size.Width / thumb.Width, (float)size.Height / thumb.Height);
-                        size = new Size(Math.Max(1, (int)(thumb.Width * scale)), Math.Max(1, (int)(thumb.Height * scale)));
-                    }
-                }
-                return CurrentClientLogic.ResizeImage(member, size);
-            });
+            Size size = new Size((int)numWidth.Value, (int)numHeight.Value);
+            Apply(btnResize.Text, member => CurrentClientLogic.ResizeImage(member, size));
         }
 
         private void btnRotateFlip_Click(object sender, EventArgs e)

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Raltanex.MyRepositoryClient.Properties;
@@ -78,7 +77,7 @@ namespace Raltanex.MyRepositoryClient.Forms
 
         private void btnClearCache_Click(object sender, EventArgs e)
         {
-            if (MessageBoxUtils.WarningOkCancel(new ComponentResourceManager(typeof(SettingsForm)).GetString("ClearCacheQuestion")) == DialogResult.OK)
+            if (MessageBoxUtils.WarningOkCancel(Resources.T106) == DialogResult.OK)
             {
                 CurrentFileCache.ClearCache();
                 // Makes the cache's folders anew for the rest of the session.

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 using Raltanex.Common.CBO;
 using Raltanex.Utils;
@@ -31,7 +30,7 @@ namespace Raltanex.MyRepositoryClient.Forms
         {
             if (txbPassword.Text != txbPasswordAgain.Text)
             {
-                MessageBoxUtils.WarningOk(new ComponentResourceManager(typeof(UserDetail)).GetString("PasswordsDiffer"));
+                MessageBoxUtils.WarningOk(Properties.Resources.T105);
                 return;
             }
             ChangePassword = txbPassword.Text.Length > 0;

@@ -1047,6 +1047,60 @@ namespace Raltanex.MyRepositoryClient.Properties {
         }
         
         /// <summary>
+        ///   Looks up a localized string similar to Enter a file name, such as notes.txt..
+        /// </summary>
+        internal static string T101 {
+            get {
+                return ResourceManager.GetString("T101", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enter the name of the category..
+        /// </summary>
+        internal static string T102 {
+            get {
+                return ResourceManager.GetString("T102", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Enter the name of the album..
+        /// </summary>
+        internal static string T103 {
+            get {
+                return ResourceManager.GetString("T103", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Delete the custom property &apos;{0}&apos;?.
+        /// </summary>
+        internal static string T104 {
+            get {
+                return ResourceManager.GetString("T104", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to The two passwords differ..
+        /// </summary>
+        internal static string T105 {
+            get {
+                return ResourceManager.GetString("T105", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Delete all the files of the local cache?.
+        /// </summary>
+        internal static string T106 {
+            get {
+                return ResourceManager.GetString("T106", resourceCulture);
+            }
+        }
+        
+        /// <summary>
         ///   Looks up a localized resource of type System.Drawing.Bitmap.
         /// </summary>
         internal static System.Drawing.Bitmap ThumPricture {
