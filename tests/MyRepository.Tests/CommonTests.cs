@@ -6,9 +6,11 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
+using System.Windows.Forms;
 using System.Xml.Linq;
 using Raltanex.Common;
 using Raltanex.Common.CBO;
+using Raltanex.Common.Controls;
 using Raltanex.Common.Enums;
 using Raltanex.Common.Lexicon;
 using Raltanex.Common.Types;
@@ -136,6 +138,24 @@ namespace MyRepository.Tests
             {
                 File.Delete(file);
             }
+        }
+
+        [Fact]
+        public void TreeSelectionMovesToTheCategoryOfADeletedAlbumOrToNoNode()
+        {
+            AdvancedTreeView tree = new AdvancedTreeView(new System.ComponentModel.Container());
+            TreeNode category = tree.Nodes.Add("Photos");
+            category.Tag = new CategoryItem { Id = 7 };
+            category.Nodes.Add("Summer").Tag = new AlbumItem { Id = 3, CategoryId = 7 };
+            tree.SelectedNode = category.Nodes[0];
+            tree.SaveState(null, 0);
+            category.Nodes.Clear();
+            tree.LoadState(tree.Nodes);
+            Assert.Same(category, tree.SelectedNode);
+            tree.SaveState(null, 0);
+            tree.Nodes.Clear();
+            tree.LoadState(tree.Nodes);
+            Assert.Null(tree.SelectedNode);
         }
 
         [Fact]
