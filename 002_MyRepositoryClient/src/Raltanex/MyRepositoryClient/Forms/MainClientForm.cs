@@ -769,11 +769,14 @@ namespace Raltanex.MyRepositoryClient.Forms
         }
       }
       // The selection is saved before the tree is cleared and restored at the end. selectedCBOType
-      // and selectedItemId name a newly inserted item to select instead. The tree is cleared before
-      // the progress dialog runs its own message loop: under Mono a scrolled tree scrolls its window
-      // on clearing and waits for the expose event, which that loop could take first.
+      // and selectedItemId name a newly inserted item to select instead. The tree is cleared inside
+      // an update (no scroll per collapsed node) and before the progress dialog runs its own message
+      // loop: under Mono a scrolled tree scrolls its window on clearing or on EndUpdate and waits for
+      // the expose event, which that loop could take first.
       treeViewAlbums.SaveState (selectedCBOType, selectedItemId);
+      treeViewAlbums.BeginUpdate ();
       treeViewAlbums.Nodes.Clear ();
+      treeViewAlbums.EndUpdate ();
       SimpleProgressForm.ShowProgress (this);
       SimpleProgressForm.Title = Resources.T054;
       CurrentClientLogic.ReloadUsers ();
