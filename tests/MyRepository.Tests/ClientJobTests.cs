@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
@@ -25,9 +26,16 @@ using Xunit;
 namespace MyRepository.Tests
 {
     /// <summary>
+    /// A base of plug-ins, which the client cannot create, exported before the plug-in itself.
+    /// </summary>
+    public abstract class PluginBase : ClientPlugin
+    {
+    }
+
+    /// <summary>
     /// Refuses to insert programs; a plug-in as the client loads it from its plug-ins folder.
     /// </summary>
-    public class NoProgramsPlugin : ClientPlugin
+    public class NoProgramsPlugin : PluginBase
     {
         public override Image ButtonIcon
         {
@@ -239,6 +247,24 @@ namespace MyRepository.Tests
             member = logic.UpdateCurrentVersionOfAlbumMember(member);
             Assert.Equal(1, member.CurrentVersionNumber);
             Assert.Equal(one.Length, member.FileSize);
+
+            // A file pasted onto the member, as a new version that the user declines, is not
+            // taken, so the paste does not delete a cut source.
+            using (MainClientForm form = new MainClientForm())
+            using (Timer decline = new Timer { Interval = 200 })
+            {
+                TreeView tree = (TreeView)typeof(MainClientForm).GetField("treeViewAlbums", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                TreeNode category = tree.Nodes.Add("Photos");
+                category.Tag = logic.GetCategoryById(album.CategoryId);
+                category.Nodes.Add(album.Name).Tag = album;
+                tree.SelectedNode = category.Nodes[0];
+                ListViewItem item = form.listViewAlbumMembers.Items.Add(member.Name);
+                item.Tag = member;
+                decline.Tick += delegate { Application.OpenForms.Cast<Form>().Where(open => open != form).ToList().ForEach(open => open.DialogResult = DialogResult.Cancel); };
+                decline.Start();
+                DataObject pasted = new DataObject(DataFormats.FileDrop, new[] { WriteFile("plan.bin", new byte[] { 3 }) });
+                Assert.Null(typeof(MainClientForm).GetMethod("PasteToListView", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { pasted, item }));
+            }
         }
 
         [Fact]

@@ -41,6 +41,8 @@ namespace DirectShowFeatures.DXClasses
         {
             if (!m_bRunning)
             {
+                // A graph left by Pause or by a failed Run is stopped and released first.
+                CloseInterfaces();
                 SetupGraph(_audioInputDevice, outFileName);
                 // If Run fails, the exception is thrown before m_bRunning is set, so the recorder
                 // stays marked as not running.

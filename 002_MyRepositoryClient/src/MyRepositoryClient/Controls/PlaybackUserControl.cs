@@ -94,6 +94,7 @@ namespace Raltanex.MyRepositoryClient.Controls
 
                     this.IsPlaying = trackBarSeek.Enabled = trackBarVolume.Enabled = timerSecond.Enabled = false;
                     this.btnPlay.Text = "Play";
+                    this.btnPlay.Image = null;
                     // When reached from a timer tick, isFromTimer is still true, so the seek
                     // handler skips and the label keeps the last time.
                     this.trackBarSeek.Value = 0;
@@ -165,7 +166,12 @@ namespace Raltanex.MyRepositoryClient.Controls
         /// </summary>
         public void StopPlayback()
         {
-            // Only the audio is stopped; IsPlaying, the timer and the button are left unchanged.
+            // While playing, it stops as the stop button does, so IsPlaying, the timer and the
+            // button are reset too.
+            if (this.IsPlaying)
+            {
+                this.btnPlay_Click(this, null);
+            }
             this.audioPlay.Stop();
         }
     }

@@ -135,6 +135,11 @@ namespace Raltanex.MyRepositoryClient.Controls
             Controls.Remove(condition.PropCombo);
             Controls.Remove(condition.ValueControl);
             Controls.Remove(condition.RemoveButton);
+            condition.OperatorCombo.Dispose();
+            condition.PropCombo.Dispose();
+            condition.ValueControl.Dispose();
+            // The link may be the one whose Click removes the row, so it is disposed after that.
+            BeginInvoke(new MethodInvoker(condition.RemoveButton.Dispose));
         }
 
         private void btnMinus_Click(object sender, EventArgs e)
@@ -248,6 +253,7 @@ namespace Raltanex.MyRepositoryClient.Controls
             var ops = EnumDescriptor.EnumAsCollection<SearchOperatorEnum>();
             // The old value control and anything entered in it are discarded.
             Controls.Remove(con.ValueControl);
+            con.ValueControl.Dispose();
             switch (SelectedPropType(con.PropCombo))
             {
                 case TypeCode.Boolean:

@@ -95,6 +95,7 @@ namespace Raltanex.MyRepositoryClient.Forms
             {
                 pictureBox.Image.Dispose();
             }
+            setSlideShowForm.Dispose();
 
             // Failing to save preferences must not stop the form from closing, so any exception
             // here is swallowed.
@@ -204,7 +205,7 @@ namespace Raltanex.MyRepositoryClient.Forms
                 // Only Ctrl+C copies; a bare C key is ignored.
                 case Keys.C: if (e.Control) { copyToolStripButton_Click(this, null); } break;
                 case Keys.F5: tsReloadImage_Click(this, null); break;
-                case Keys.Delete: tsDelete_Click(this, null); break;
+                case Keys.Delete: if (tsDelete.Enabled) { tsDelete_Click(this, null); } break;
             }
         }
 

@@ -46,17 +46,22 @@ namespace Raltanex.MyRepositoryClient.Forms
                 albumMembersTable.Add(albumMember.Id, item);
             }
 
-            albumMembers = CurrentClientLogic.UpdateAlbumMembers(albumMembers);
-            foreach (AlbumMember albumMember in albumMembers)
+            try
             {
-                if (_albumMembersCachce != null && _albumMembersCachce.Contains(albumMember.Id))
-                    _albumMembersCachce[albumMember.Id] = albumMember;
+                albumMembers = CurrentClientLogic.UpdateAlbumMembers(albumMembers);
+                foreach (AlbumMember albumMember in albumMembers)
+                {
+                    if (_albumMembersCachce != null && _albumMembersCachce.Contains(albumMember.Id))
+                        _albumMembersCachce[albumMember.Id] = albumMember;
 
-                MainClientForm.SetListView(albumMember, albumMembersTable[albumMember.Id], null);
-                ProgressForm.PerformStep();
+                    MainClientForm.SetListView(albumMember, albumMembersTable[albumMember.Id], null);
+                    ProgressForm.PerformStep();
+                }
             }
-
-            ProgressForm.StopAndClose();
+            finally
+            {
+                ProgressForm.StopAndClose();
+            }
             DialogResult = DialogResult.OK;
             Close();
         }

@@ -336,6 +336,7 @@ namespace Raltanex.MyRepositoryClient.Logic
             byte serverVersion = connectionResult.SecondObject;
             if (serverVersion > MAX_ACCEPTED_SERVER_VERSION)
             {
+                this.netClient.StopClient();
                 throw new WarningException(Resources.T099);
             }
             

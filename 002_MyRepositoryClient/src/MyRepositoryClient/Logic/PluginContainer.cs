@@ -41,9 +41,8 @@ namespace Raltanex.MyRepositoryClient.Logic
                     foreach (Type assemblyType in assemblyTypes)
                     {
                         // IsAssignableFrom also matches ClientPlugin itself and abstract
-                        // subclasses; CreateInstance then throws, and the catch skips the rest of
-                        // that file.
-                        if (typeof (ClientPlugin).IsAssignableFrom(assemblyType))
+                        // subclasses, which cannot be created, so those are passed over.
+                        if (typeof (ClientPlugin).IsAssignableFrom(assemblyType) && !assemblyType.IsAbstract)
                         {
                             ClientPlugin plugin = (ClientPlugin)Activator.CreateInstance(assemblyType);
                             ToolStripButton tsBtn = new ToolStripButton(assemblyType.Name, plugin.ButtonIcon);

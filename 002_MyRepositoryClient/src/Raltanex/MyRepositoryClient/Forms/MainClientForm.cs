@@ -460,6 +460,7 @@ namespace Raltanex.MyRepositoryClient.Forms
         }
         finally
         {
+          SimpleProgressForm.StopAndClose ();
           treeViewAlbums.Enabled = true;
         }
       }
@@ -735,6 +736,7 @@ namespace Raltanex.MyRepositoryClient.Forms
         {
           modifyImagesToolStripMenuItem_Click (this, null);
         }
+        browserForm.Dispose ();
       }
       else
       {
@@ -913,9 +915,11 @@ namespace Raltanex.MyRepositoryClient.Forms
           if (img == null)
             img = CurrentClientLogic.GetNoPictureFileIcon (albumMember.Name);
 
-          Graphics g = Graphics.FromImage (bitMap);
-          g.FillRectangle (Brushes.Transparent, 0, 0, bitMap.Width, bitMap.Height);
-          g.DrawImage (img, (bitMap.Width - img.Width) / 2, (bitMap.Height - img.Height) / 2);
+          using (Graphics g = Graphics.FromImage (bitMap))
+          {
+            g.FillRectangle (Brushes.Transparent, 0, 0, bitMap.Width, bitMap.Height);
+            g.DrawImage (img, (bitMap.Width - img.Width) / 2, (bitMap.Height - img.Height) / 2);
+          }
 
           if (img != null) img.Dispose ();
         }
@@ -1000,7 +1004,7 @@ namespace Raltanex.MyRepositoryClient.Forms
       }
     }
 
-    private void InsertVersion (ListViewItem listViewItem, string fileName)
+    private bool InsertVersion (ListViewItem listViewItem, string fileName)
     {
       try
       {
@@ -1013,12 +1017,12 @@ namespace Raltanex.MyRepositoryClient.Forms
           if (Path.GetExtension (albumMember.Name).ToLower () != Path.GetExtension (fileName).ToLower ())
           {
             MessageBoxUtils.ErrorOkFormat (Resources.T065, albumMember.Name);
-            return;
+            return false;
           }
           else if (albumMember.Name.ToLower () != Path.GetFileName (fileName).ToLower ())
           {
             if (MessageBoxUtils.WarningOkCancelFormat (Resources.T064, albumMember.Name) != DialogResult.OK)
-              return;
+              return false;
           }
 
           ProgressForm.ShowProgress (this);
@@ -1029,7 +1033,9 @@ namespace Raltanex.MyRepositoryClient.Forms
           ReloadThumb (albumMember, listViewItem);
           UpdateLocalCache ();
           listViewAlbumMembers.Sort ();
+          return true;
         }
+        return false;
       }
       finally
       {
@@ -1344,8 +1350,7 @@ namespace Raltanex.MyRepositoryClient.Forms
         // item instead of a new member.
         if (files.Count == 1 && selectedListViewItem != null)
         {
-          InsertVersion (selectedListViewItem, files [0]);
-          return files;
+          return InsertVersion (selectedListViewItem, files [0]) ? files : null;
         }
 
         if (MessageBoxUtils.InfoOkCancel (string.Format (Resources.T011, files.Count, SelectedAlbum.Name)) == DialogResult.OK)
