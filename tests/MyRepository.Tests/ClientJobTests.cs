@@ -249,9 +249,10 @@ namespace MyRepository.Tests
             Assert.Equal(one.Length, member.FileSize);
 
             // A file pasted onto the member, as a new version that the user declines, is not
-            // taken, so the paste does not delete a cut source.
+            // taken, so the paste does not delete a cut source; one that the user takes is the
+            // member's current version in the album's local cache too.
             using (MainClientForm form = new MainClientForm())
-            using (Timer decline = new Timer { Interval = 200 })
+            using (Timer answer = new Timer { Interval = 200 })
             {
                 TreeView tree = (TreeView)typeof(MainClientForm).GetField("treeViewAlbums", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
                 TreeNode category = tree.Nodes.Add("Photos");
@@ -260,10 +261,25 @@ namespace MyRepository.Tests
                 tree.SelectedNode = category.Nodes[0];
                 ListViewItem item = form.listViewAlbumMembers.Items.Add(member.Name);
                 item.Tag = member;
-                decline.Tick += delegate { Application.OpenForms.Cast<Form>().Where(open => open != form).ToList().ForEach(open => open.DialogResult = DialogResult.Cancel); };
-                decline.Start();
+                DialogResult reply = DialogResult.Cancel;
+                answer.Tick += delegate
+                {
+                    List<Form> dialogs = Application.OpenForms.Cast<Form>().Where(open => open != form).ToList();
+                    dialogs.ForEach(open => open.DialogResult = reply);
+                    if (dialogs.Count > 0)
+                        answer.Stop();
+                };
+                answer.Start();
                 DataObject pasted = new DataObject(DataFormats.FileDrop, new[] { WriteFile("plan.bin", new byte[] { 3 }) });
-                Assert.Null(typeof(MainClientForm).GetMethod("PasteToListView", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { pasted, item }));
+                MethodInfo paste = typeof(MainClientForm).GetMethod("PasteToListView", BindingFlags.NonPublic | BindingFlags.Instance);
+                Assert.Null(paste.Invoke(form, new object[] { pasted, item }));
+                BaseClientForm.PluginContainer = new PluginContainer(cacheRoot, form);
+                logic.ReloadCustomProperties();
+                form.currentAlbumMembers = logic.RetreiveAlbumMembers(album);
+                reply = DialogResult.OK;
+                answer.Start();
+                Assert.NotNull(paste.Invoke(form, new object[] { pasted, item }));
+                Assert.Equal(3, ((AlbumMember)logic.FileCache.GetAlbumMembers(album.Id)[member.Id]).CurrentVersionNumber);
             }
         }
 
@@ -332,6 +348,48 @@ namespace MyRepository.Tests
             string[] values = logic.RetreiveFileDetailInfo(member).Details.Select(detail => detail.SecondObject).ToArray();
             Assert.Contains(values, value => value.StartsWith(picture.Length.ToString("N0") + " "));
             Assert.Contains(values, value => Regex.IsMatch(value, @"^40\D+20$"));
+        }
+
+        [Fact]
+        public void TheImageBrowserShowsOriginalsAndIgnoresNextWhileOneDownloads()
+        {
+            AlbumItem album = NewAlbum();
+            byte[] picture;
+            using (Bitmap bitmap = new Bitmap(600, 600))
+            using (MemoryStream stream = new MemoryStream())
+            {
+                bitmap.Save(stream, ImageFormat.Bmp);
+                picture = stream.ToArray();
+            }
+            AlbumMember first = Insert(album, "first.bmp", picture);
+            AlbumMember second = Insert(album, "second.bmp", picture);
+            logic.RetreiveAlbumMemberFile(second, 1, null, false);
+            using (ListView list = new ListView())
+            {
+                list.Items.Add(first.Name).Tag = first;
+                list.Items.Add(second.Name).Tag = second;
+                using (BrowserForm browser = new BrowserForm(list))
+                {
+                    Func<string, object> field = name => typeof(BrowserForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(browser);
+                    browser.Show();
+                    Application.DoEvents();
+                    ((ToolStripButton)field("tsOriginalFile")).Checked = true;
+                    // Next, clicked while the original is downloaded again, is ignored.
+                    bool clicked = false;
+                    ((Control)field("pictureBox")).Paint += delegate
+                    {
+                        if (!clicked && (bool)field("isDownloading"))
+                        {
+                            clicked = true;
+                            ((Button)field("btnRight")).PerformClick();
+                        }
+                    };
+                    ((ToolStripButton)field("tsReloadImage")).PerformClick();
+                    Assert.True(clicked);
+                    Assert.Equal(first.Name, browser.Text);
+                    Assert.Equal(new Size(600, 600), ((PictureBox)field("pictureBox")).Image.Size);
+                }
+            }
         }
 
         [Fact]

@@ -142,7 +142,7 @@ namespace Raltanex.MyRepositoryClient.Forms
 
         private void btnLeft_Click(object sender, EventArgs e)
         {
-            if (currentIndex > 0)
+            if (currentIndex > 0 && !isDownloading)
             {
                 currentIndex--;
                 LoadPicture(false);
@@ -152,7 +152,7 @@ namespace Raltanex.MyRepositoryClient.Forms
 
         private void btnRight_Click(object sender, EventArgs e)
         {
-            if (currentIndex < (_listOfAlbumMembers.Items.Count - 1))
+            if (currentIndex < (_listOfAlbumMembers.Items.Count - 1) && !isDownloading)
             {
                 currentIndex++;
                 LoadPicture(false);
@@ -535,8 +535,8 @@ namespace Raltanex.MyRepositoryClient.Forms
             if (tsOriginalFile.Checked && Common.Media.GetMediaType(album.Name) == MediaType.Picture)
             {
                 // While this flag is set, wheel zoom, slideshow ticks, the original/thumbnail
-                // toggle and every key except Escape are ignored, so nothing starts a second load
-                // into the same picture box.
+                // toggle, the previous/next buttons and every key except Escape are ignored, so
+                // nothing starts a second load into the same picture box.
                 isDownloading = true;
                 string file = null;
                 try

@@ -1031,7 +1031,7 @@ namespace Raltanex.MyRepositoryClient.Forms
           albumMember = CurrentClientLogic.InsertAlbumMember (MptCommandsEnum.InsertVersion, albumMember, fileName, null, ProgressForm);
           SetListView (albumMember, listViewItem, null);
           ReloadThumb (albumMember, listViewItem);
-          UpdateLocalCache ();
+          UpdateLocalCache (albumMember);
           listViewAlbumMembers.Sort ();
           return true;
         }
