@@ -40,8 +40,8 @@ namespace Raltanex.MyRepositoryClient.Forms
       imageListTree = new ImageList (components);
       listViewAlbumMembers = new ListView ();
       ctxListView = new ContextMenuStrip (components);
-      tsEditAbumMember = new ToolStripMenuItem ();
-      toolStripMenuItem1 = new ToolStripSeparator ();
+      tsEditAlbumMember = new ToolStripMenuItem ();
+      toolStripSeparator4 = new ToolStripSeparator ();
       tsAddAlbumMember = new ToolStripMenuItem ();
       tsAddFiles = new ToolStripMenuItem ();
       tsAddNewVersion = new ToolStripMenuItem ();
@@ -52,12 +52,12 @@ namespace Raltanex.MyRepositoryClient.Forms
       toolStripSeparator2 = new ToolStripSeparator ();
       tsListViewCopySelected = new ToolStripMenuItem ();
       tsListViewPaste = new ToolStripMenuItem ();
-      toolStripMenuItem2 = new ToolStripSeparator ();
+      toolStripSeparator7 = new ToolStripSeparator ();
       tsDownloadFiles = new ToolStripMenuItem ();
       imageListAlbumMembers = new ImageList (components);
       imageListSorter = new ImageList (components);
       tsPlugins = new ToolStrip ();
-      linkLabel2 = new ToolStripLabel ();
+      tsListTitle = new ToolStripLabel ();
       tsDetails = new ToolStripButton ();
       toolStripSeparator1 = new ToolStripSeparator ();
       tsDropDownImageListSize = new ToolStripDropDownButton ();
@@ -93,7 +93,7 @@ namespace Raltanex.MyRepositoryClient.Forms
       statusStrip = new StatusStrip ();
       tsOnlineStatus = new BoolToolStripStatusLabel (components);
       tsStatus2 = new ToolStripStatusLabel ();
-      tsStatus3 = new ToolStripStatusLabel ();
+      tsItemCount = new ToolStripStatusLabel ();
       tsDonate = new ToolStripDropDownButton ();
       splitContainerSecond.Panel1.SuspendLayout ();
       splitContainerSecond.Panel2.SuspendLayout ();
@@ -233,8 +233,8 @@ namespace Raltanex.MyRepositoryClient.Forms
       // ctxListView
       //
       ctxListView.Items.AddRange (new ToolStripItem [] {
-        tsEditAbumMember,
-        toolStripMenuItem1,
+        tsEditAlbumMember,
+        toolStripSeparator4,
         tsAddAlbumMember,
         tsAddFiles,
         tsAddNewVersion,
@@ -245,23 +245,23 @@ namespace Raltanex.MyRepositoryClient.Forms
         toolStripSeparator2,
         tsListViewCopySelected,
         tsListViewPaste,
-        toolStripMenuItem2,
+        toolStripSeparator7,
         tsDownloadFiles});
       ctxListView.Name = "ctxListView";
       resources.ApplyResources (ctxListView, "ctxListView");
       ctxListView.Closing += new ToolStripDropDownClosingEventHandler (ctxListView_Closing);
       ctxListView.Opening += new CancelEventHandler (ctxListView_Opening);
       //
-      // tsEditAbumMember
+      // tsEditAlbumMember
       //
-      resources.ApplyResources (tsEditAbumMember, "tsEditAbumMember");
-      tsEditAbumMember.Name = "tsEditAbumMember";
-      tsEditAbumMember.Click += new System.EventHandler (tsEditAbumMember_Click);
+      resources.ApplyResources (tsEditAlbumMember, "tsEditAlbumMember");
+      tsEditAlbumMember.Name = "tsEditAlbumMember";
+      tsEditAlbumMember.Click += new System.EventHandler (tsEditAlbumMember_Click);
       //
-      // toolStripMenuItem1
+      // toolStripSeparator4
       //
-      toolStripMenuItem1.Name = "toolStripMenuItem1";
-      resources.ApplyResources (toolStripMenuItem1, "toolStripMenuItem1");
+      toolStripSeparator4.Name = "toolStripSeparator4";
+      resources.ApplyResources (toolStripSeparator4, "toolStripSeparator4");
       //
       // tsAddAlbumMember
       //
@@ -325,10 +325,10 @@ namespace Raltanex.MyRepositoryClient.Forms
       resources.ApplyResources (tsListViewPaste, "tsListViewPaste");
       tsListViewPaste.Click += new System.EventHandler (tsListViewPaste_Click);
       //
-      // toolStripMenuItem2
+      // toolStripSeparator7
       //
-      toolStripMenuItem2.Name = "toolStripMenuItem2";
-      resources.ApplyResources (toolStripMenuItem2, "toolStripMenuItem2");
+      toolStripSeparator7.Name = "toolStripSeparator7";
+      resources.ApplyResources (toolStripSeparator7, "toolStripSeparator7");
       //
       // tsDownloadFiles
       //
@@ -355,7 +355,7 @@ namespace Raltanex.MyRepositoryClient.Forms
       //
       tsPlugins.GripStyle = ToolStripGripStyle.Hidden;
       tsPlugins.Items.AddRange (new ToolStripItem [] {
-        linkLabel2,
+        tsListTitle,
         tsDetails,
         toolStripSeparator1,
         tsDropDownImageListSize});
@@ -363,11 +363,11 @@ namespace Raltanex.MyRepositoryClient.Forms
       tsPlugins.Name = "tsPlugins";
       tsPlugins.RenderMode = ToolStripRenderMode.System;
       //
-      // linkLabel2
+      // tsListTitle
       //
-      resources.ApplyResources (linkLabel2, "linkLabel2");
-      linkLabel2.IsLink = true;
-      linkLabel2.Name = "linkLabel2";
+      resources.ApplyResources (tsListTitle, "tsListTitle");
+      tsListTitle.IsLink = true;
+      tsListTitle.Name = "tsListTitle";
       //
       // tsDetails
       //
@@ -612,7 +612,7 @@ namespace Raltanex.MyRepositoryClient.Forms
       statusStrip.Items.AddRange (new ToolStripItem [] {
         tsOnlineStatus,
         tsStatus2,
-        tsStatus3,
+        tsItemCount,
         tsDonate});
       resources.ApplyResources (statusStrip, "statusStrip");
       statusStrip.Name = "statusStrip";
@@ -629,11 +629,11 @@ namespace Raltanex.MyRepositoryClient.Forms
       tsStatus2.Name = "tsStatus2";
       resources.ApplyResources (tsStatus2, "tsStatus2");
       //
-      // tsStatus3
+      // tsItemCount
       //
-      tsStatus3.Name = "tsStatus3";
-      resources.ApplyResources (tsStatus3, "tsStatus3");
-      tsStatus3.Spring = true;
+      tsItemCount.Name = "tsItemCount";
+      resources.ApplyResources (tsItemCount, "tsItemCount");
+      tsItemCount.Spring = true;
       //
       // tsDonate
       //
@@ -704,7 +704,7 @@ namespace Raltanex.MyRepositoryClient.Forms
     private ToolStripMenuItem tsDownloadFiles;
     private FolderBrowserDialog folderBrowserDialog;
     private ToolStripMenuItem tsDownloadAlbum;
-    private ToolStripMenuItem tsEditAbumMember;
+    private ToolStripMenuItem tsEditAlbumMember;
     private ToolStripMenuItem tsAddNewVersion;
     private OpenFileDialog openOneFileDialog;
     private ToolStripMenuItem slideShowSettingsToolStripMenuItem;
@@ -722,9 +722,9 @@ namespace Raltanex.MyRepositoryClient.Forms
     private ToolStripMenuItem tsLoggedUser;
     private ToolStripStatusLabel tsStatus2;
     public ToolStrip tsPlugins;
-    private ToolStripLabel linkLabel2;
+    private ToolStripLabel tsListTitle;
     private ToolStripButton tsDetails;
-    private ToolStripStatusLabel tsStatus3;
+    private ToolStripStatusLabel tsItemCount;
     private ToolStripSeparator toolStripSeparator2;
     private ToolStripSeparator toolStripSeparator1;
     private SaveFileDialog saveFileDialog;
@@ -742,8 +742,8 @@ namespace Raltanex.MyRepositoryClient.Forms
     private ToolStripRadioMenuItem tsSize96;
     private BoolToolStripStatusLabel tsOnlineStatus;
     private ToolStripSeparator toolStripSeparator3;
-    private ToolStripSeparator toolStripMenuItem1;
-    private ToolStripSeparator toolStripMenuItem2;
+    private ToolStripSeparator toolStripSeparator4;
+    private ToolStripSeparator toolStripSeparator7;
     private ToolStripMenuItem tsReportBug;
     private ToolStripDropDownButton tsDonate;
   }

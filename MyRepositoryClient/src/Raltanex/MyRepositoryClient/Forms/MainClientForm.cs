@@ -165,7 +165,7 @@ namespace Raltanex.MyRepositoryClient.Forms
       tsSize256.Tag = 256;
       foreach (ToolStripMenuItem item in tsDropDownImageListSize.DropDownItems)
         if ((int)item.Tag == Settings.Default.ImageViewSize)
-          ((ToolStripMenuItem)item).Checked = true;
+          item.Checked = true;
       imageListAlbumMembers.ImageSize = new Size (Settings.Default.ImageViewSize, Settings.Default.ImageViewSize);
     }
 
@@ -194,7 +194,7 @@ namespace Raltanex.MyRepositoryClient.Forms
           tsOnlineStatus.Text = CurrentClientLogic.RemoteIPEndPoint.Address.ToString ();
         }
       }
-      tsMenuChangePassword.Enabled = tsMenuChangePassword.Enabled = CurrentClientLogic.Connected;
+      tsMenuChangePassword.Enabled = CurrentClientLogic.Connected;
     }
 
     private void MainClientForm_FormClosing (object sender, FormClosingEventArgs e)
@@ -264,7 +264,6 @@ namespace Raltanex.MyRepositoryClient.Forms
     private void EnableControls (bool state)
     {
       tsRefresh.Enabled = tsMenuChangePassword.Enabled = tsMenuSearch.Enabled = tsMenuCustomProperties.Enabled = state;
-      tsMenuChangePassword.Enabled = tsMenuSearch.Enabled = tsMenuCustomProperties.Enabled = state;
     }
 
     private void tsRefresh_Click (object sender, EventArgs e)
@@ -365,7 +364,7 @@ namespace Raltanex.MyRepositoryClient.Forms
 
     private void tsBtnSearch_Click (object sender, EventArgs e)
     {
-      linkLabel2.Text = Resources.T087;
+      tsListTitle.Text = Resources.T087;
       int fullResults;
       bool atLimit = false;
       if (searchForm.ShowDialog () == DialogResult.OK)
@@ -375,7 +374,7 @@ namespace Raltanex.MyRepositoryClient.Forms
           treeViewAlbums.Enabled = false;
           treeViewAlbums.SelectedNode = null;
           SimpleProgressForm.ShowProgress (this);
-          SimpleProgressForm.Title = string.Format (Resources.T081);
+          SimpleProgressForm.Title = Resources.T081;
           OrderedDictionary searchResults = null;
           Dictionary<uint, GenericDuoCBO<AlbumMember, List<short>>> searchResultsFulltext = null;
           int resultCount = 0;
@@ -426,7 +425,7 @@ namespace Raltanex.MyRepositoryClient.Forms
               SimpleProgressForm.Title = string.Format (Resources.T049, i + 1, searchResultsFulltext.Count);
               SimpleProgressForm.PerformStep ();
               AlbumMember albumMember = searchResult.Value.FirstObject;
-              lvItems [i] = new ListViewItem (albumMember.Name.ToString () + "\n Versions: " + ArrayTools.ArrayValuesToString (searchResult.Value.SecondObject.ToArray (), ","));
+              lvItems [i] = new ListViewItem (albumMember.Name + "\n Versions: " + ArrayTools.ArrayValuesToString (searchResult.Value.SecondObject.ToArray (), ","));
               SetListView (albumMember, lvItems [i], listViewAlbumMembers);
               ReloadThumb (albumMember, lvItems [i]);
               i++;
@@ -439,7 +438,7 @@ namespace Raltanex.MyRepositoryClient.Forms
               SimpleProgressForm.Title = string.Format (Resources.T049, i + 1, searchResults.Count);
               SimpleProgressForm.PerformStep ();
               AlbumMember albumMember = searchResults [i] as AlbumMember;
-              lvItems [i] = new ListViewItem (albumMember.Name.ToString ());
+              lvItems [i] = new ListViewItem (albumMember.Name);
               SetListView (albumMember, lvItems [i], listViewAlbumMembers);
               ReloadThumb (albumMember, lvItems [i]);
             }
@@ -447,7 +446,7 @@ namespace Raltanex.MyRepositoryClient.Forms
 
           listViewAlbumMembers.LargeImageList = imageListAlbumMembers;
           listViewAlbumMembers.Items.AddRange (lvItems);
-          tsStatus3.Text = string.Format (Resources.T061, resultCount);
+          tsItemCount.Text = string.Format (Resources.T061, resultCount);
           if (searchResultsFulltext != null)
             searchResultsFulltext.Clear ();
           else
@@ -537,7 +536,7 @@ namespace Raltanex.MyRepositoryClient.Forms
     {
       if (SelectedAlbum != null && folderBrowserDialog.ShowDialog () == DialogResult.OK)
       {
-        OrderedDictionary ll = CurrentClientLogic.RetreiveAlbumMembers (SelectedAlbum);
+        OrderedDictionary albumMembers = CurrentClientLogic.RetreiveAlbumMembers (SelectedAlbum);
         // A null path means the album name resolves outside the chosen folder, so the download
         // stops before any directory is created.
         string directoryPath = CombineWithinFolder (folderBrowserDialog.SelectedPath, SelectedAlbum.Name);
@@ -554,10 +553,10 @@ namespace Raltanex.MyRepositoryClient.Forms
 
         ProgressForm.ShowProgress (this);
         int defaultAction = 0;
-        for (int i = 0; i < ll.Count; i++)
+        for (int i = 0; i < albumMembers.Count; i++)
         {
-          ProgressForm.Title = string.Format (Resources.T048, i + 1, ll.Count);
-          var albumMember = ll [i] as AlbumMember;
+          ProgressForm.Title = string.Format (Resources.T048, i + 1, albumMembers.Count);
+          var albumMember = albumMembers [i] as AlbumMember;
           // Members whose names resolve outside the album folder are skipped silently, and the
           // loop moves on to the next member.
           string targetPath = CombineWithinFolder (directoryPath, albumMember.Name);
@@ -606,7 +605,7 @@ namespace Raltanex.MyRepositoryClient.Forms
       AlbumMemberDetail albumMemberDetail = new AlbumMemberDetail (SelectedAlbum);
       if (treeViewAlbums.SelectedNode.Tag is AlbumItem && albumMemberDetail.ShowDialog (this) == DialogResult.OK)
       {
-        ListViewItem lvi = listViewAlbumMembers.Items.Add (albumMemberDetail.UpdatedAlbumMember.Name.ToString ());
+        ListViewItem lvi = listViewAlbumMembers.Items.Add (albumMemberDetail.UpdatedAlbumMember.Name);
         SetListView (albumMemberDetail.UpdatedAlbumMember, lvi, null);
         ReloadThumb (albumMemberDetail.UpdatedAlbumMember, lvi);
         // The new member is added to the in-memory list only when it is not already there, before
@@ -626,7 +625,7 @@ namespace Raltanex.MyRepositoryClient.Forms
           InsertFiles (openFileDialog.FileNames);
     }
 
-    private void tsEditAbumMember_Click (object sender, EventArgs e)
+    private void tsEditAlbumMember_Click (object sender, EventArgs e)
     {
       if (listViewAlbumMembers.SelectedItems.Count > 0)
       {
@@ -711,7 +710,7 @@ namespace Raltanex.MyRepositoryClient.Forms
       tsMultiEdit.Enabled = tsModifyImages.Enabled = tsAddNewVersion.Enabled = CurrentClientLogic.Connected && listViewAlbumMembers.SelectedItems.Count > 0;
       tsListViewPaste.Enabled = tsAddAlbumMember.Enabled = tsAddFiles.Enabled = CurrentClientLogic.Connected
         && treeViewAlbums.SelectedNode != null && treeViewAlbums.SelectedNode.Tag is AlbumItem;
-      tsListViewCopySelected.Enabled = tsDownloadFiles.Enabled = tsEditAbumMember.Enabled = listViewAlbumMembers.SelectedItems.Count > 0;
+      tsListViewCopySelected.Enabled = tsDownloadFiles.Enabled = tsEditAlbumMember.Enabled = listViewAlbumMembers.SelectedItems.Count > 0;
     }
 
     private void ctxListView_Closing (object sender, ToolStripDropDownClosingEventArgs e)
@@ -830,7 +829,7 @@ namespace Raltanex.MyRepositoryClient.Forms
       if (treeViewAlbums.SelectedNode == null)
         return;
 
-      linkLabel2.Text = "";
+      tsListTitle.Text = "";
       if (selectedNode.Tag is CategoryItem)
       {
         listViewAlbumMembers.Groups.Clear ();
@@ -840,15 +839,15 @@ namespace Raltanex.MyRepositoryClient.Forms
           currentAlbumMembers.Clear ();
           currentAlbumMembers = null;
         }
-        tsStatus3.Text = string.Empty;
-        linkLabel2.Text = SelectedCategory.Name;
+        tsItemCount.Text = string.Empty;
+        tsListTitle.Text = SelectedCategory.Name;
       }
       else
       {
-        linkLabel2.Text += SelectedCategory.Name + " -> " + SelectedAlbum.Name;
+        tsListTitle.Text += SelectedCategory.Name + " -> " + SelectedAlbum.Name;
 
         SimpleProgressForm.ShowProgress (this);
-        SimpleProgressForm.Title = string.Format (Resources.T054);
+        SimpleProgressForm.Title = Resources.T054;
         if (currentAlbumMembers != null)
         {
           currentAlbumMembers.Clear ();
@@ -869,7 +868,7 @@ namespace Raltanex.MyRepositoryClient.Forms
           SimpleProgressForm.Title = string.Format (Resources.T049, i + 1, currentAlbumMembers.Count);
           SimpleProgressForm.PerformStep ();
           AlbumMember albumMember = currentAlbumMembers [i] as AlbumMember;
-          lvItems [i] = new ListViewItem (albumMember.Name.ToString ());
+          lvItems [i] = new ListViewItem (albumMember.Name);
           SetListView (albumMember, lvItems [i], null);
           ReloadThumb (albumMember, lvItems [i]);
         }
@@ -891,13 +890,13 @@ namespace Raltanex.MyRepositoryClient.Forms
         if (CurrentClientLogic.LoggedUser != null)
           tsLoggedUser.Text = string.Format (Resources.T063, CurrentClientLogic.LoggedUser);
         if (SelectedAlbum == null)
-          tsStatus3.Text = string.Empty;
+          tsItemCount.Text = string.Empty;
         else
-          tsStatus3.Text = string.Format (Resources.T061, listViewAlbumMembers.Items.Count);
+          tsItemCount.Text = string.Format (Resources.T061, listViewAlbumMembers.Items.Count);
       }
       catch
       {
-        tsStatus3.Text = string.Empty;
+        tsItemCount.Text = string.Empty;
       }
     }
 
@@ -1058,7 +1057,7 @@ namespace Raltanex.MyRepositoryClient.Forms
 
           albumMember = CurrentClientLogic.InsertAlbumMember (MptCommandsEnum.InsertAlbumMember, albumMember, files [i], null, ProgressForm);
 
-          ListViewItem lvi = listViewAlbumMembers.Items.Add (albumMember.Name.ToString ());
+          ListViewItem lvi = listViewAlbumMembers.Items.Add (albumMember.Name);
           SetListView (albumMember, lvi, null);
           ReloadThumb (albumMember, lvi);
           if (!currentAlbumMembers.Contains (albumMember.Id))
@@ -1245,8 +1244,8 @@ namespace Raltanex.MyRepositoryClient.Forms
         if (previousEffectObject != null)
         {
           var memStream = (MemoryStream)previousEffectObject;
-          BinaryReader readerReader = new BinaryReader (memStream);
-          previousEffect = readerReader.ReadInt32 ();
+          BinaryReader reader = new BinaryReader (memStream);
+          previousEffect = reader.ReadInt32 ();
         }
         List<string> files = PasteToListView (Clipboard.GetDataObject (), li);
         //A File move must be executed only when also copied.
@@ -1259,7 +1258,7 @@ namespace Raltanex.MyRepositoryClient.Forms
           {
             try
             {
-              files.ToList().ForEach (fileName => File.Delete (fileName));
+              files.ForEach (fileName => File.Delete (fileName));
             }
             catch
             {
