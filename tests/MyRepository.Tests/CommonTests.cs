@@ -112,7 +112,7 @@ namespace MyRepository.Tests
         [Fact]
         public void MediaTellsTypesAndScalesPictures()
         {
-            Assert.Equal(MediaType.Image, Media.GetMediaType(@"c:\x\Photo.JPEG"));
+            Assert.Equal(MediaType.Picture, Media.GetMediaType(@"c:\x\Photo.JPEG"));
             Assert.Equal(MediaType.Sound, Media.GetMediaType("a.mp3"));
             Assert.Equal(MediaType.Video, Media.GetMediaType("a.avi"));
             Assert.Equal(MediaType.Other, Media.GetMediaType("a.txt"));

@@ -6,11 +6,6 @@ namespace Raltanex.Common
 
         Picture,
 
-        /// <summary>
-        /// Another name for Picture.
-        /// </summary>
-        Image = Picture,
-
         Sound,
 
         Video

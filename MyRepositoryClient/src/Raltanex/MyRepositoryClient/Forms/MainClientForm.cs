@@ -727,7 +727,7 @@ namespace Raltanex.MyRepositoryClient.Forms
         listViewAlbumMembers.Items [0].Selected = true;
       // Images open in the browser form. A Retry result from that form opens the image modifier
       // for the current selection.
-      if (Media.GetMediaType (SelectedAlbumMember.Name) == MediaType.Image)
+      if (Media.GetMediaType (SelectedAlbumMember.Name) == MediaType.Picture)
       {
         var browserForm = new BrowserForm (listViewAlbumMembers);
 
