@@ -14,12 +14,12 @@ namespace Raltanex.MyRepositoryClient.Forms
     {
         private IContainer components;
         private Common.Controls.ScallablePictureBox pictureBox;
-        private Panel panel1;
+        private Panel panelButtons;
         protected Button btnLeft;
         protected Button btnRight;
         protected Button btnPlay;
         private System.Windows.Forms.Timer timerForSlideShow;
-        private ToolTip toolTipLeft;
+        private ToolTip toolTip;
         private ToolStrip toolStrip;
         private ToolStripSeparator toolStripSeparator;
         private ToolStripButton tsCopy;
@@ -215,16 +215,16 @@ namespace Raltanex.MyRepositoryClient.Forms
             {
                 // The AlbumMember is read before the list item is removed, because removal shifts
                 // the indices.
-                AlbumMember album = _listOfAlbumMembers.Items[currentIndex].Tag as AlbumMember;
-                CurrentClientLogic.RemoveAlbumMember(album);
+                AlbumMember albumMember = _listOfAlbumMembers.Items[currentIndex].Tag as AlbumMember;
+                CurrentClientLogic.RemoveAlbumMember(albumMember);
                 _listOfAlbumMembers.Items[currentIndex].Remove();
-                if (ParrentClientForm.currentAlbumMembers != null)
+                if (ParentClientForm.currentAlbumMembers != null)
                 {
-                    ParrentClientForm.currentAlbumMembers.Remove(album.Id);
+                    ParentClientForm.currentAlbumMembers.Remove(albumMember.Id);
                 }
-                CurrentFileCache.RemoveThumbs(album, null);
-                CurrentFileCache.RemoveVoiceComment(album);
-                ParrentClientForm.UpdateLocalCache();
+                CurrentFileCache.RemoveThumbs(albumMember, null);
+                CurrentFileCache.RemoveVoiceComment(albumMember);
+                ParentClientForm.UpdateLocalCache();
                 // The browser closes after a delete instead of moving on, so currentIndex never
                 // points past the shrunken list.
                 Close();
@@ -292,7 +292,7 @@ namespace Raltanex.MyRepositoryClient.Forms
         /// Valid only when the form was shown with a MainClientForm as its owner; the cast throws
         /// otherwise.
         /// </summary>
-        public MainClientForm ParrentClientForm
+        public MainClientForm ParentClientForm
         {
             get
             {
@@ -314,12 +314,12 @@ namespace Raltanex.MyRepositoryClient.Forms
             components = new Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(BrowserForm));
             timerForSlideShow = new System.Windows.Forms.Timer(components);
-            toolTipLeft = new ToolTip(components);
+            toolTip = new ToolTip(components);
             btnPlay = new Button();
             btnRight = new Button();
             btnLeft = new Button();
             pictureBox = new Common.Controls.ScallablePictureBox(components);
-            panel1 = new Panel();
+            panelButtons = new Panel();
             toolStrip = new ToolStrip();
             toolStripSeparator = new ToolStripSeparator();
             tsCopy = new ToolStripButton();
@@ -330,7 +330,7 @@ namespace Raltanex.MyRepositoryClient.Forms
             tsReloadImage = new ToolStripButton();
             panelPictureBox = new Panel();
             ((ISupportInitialize)pictureBox).BeginInit();
-            panel1.SuspendLayout();
+            panelButtons.SuspendLayout();
             toolStrip.SuspendLayout();
             panelPictureBox.SuspendLayout();
             SuspendLayout();
@@ -347,7 +347,7 @@ namespace Raltanex.MyRepositoryClient.Forms
             btnPlay.Image = Raltanex.MyRepositoryClient.Properties.Resources.play;
             btnPlay.Name = "btnPlay";
             btnPlay.TabStop = false;
-            toolTipLeft.SetToolTip(btnPlay, resources.GetString("btnPlay.ToolTip"));
+            toolTip.SetToolTip(btnPlay, resources.GetString("btnPlay.ToolTip"));
             btnPlay.UseVisualStyleBackColor = true;
             btnPlay.Click += new EventHandler(btnPlay_Click);
             // 
@@ -358,7 +358,7 @@ namespace Raltanex.MyRepositoryClient.Forms
             btnRight.FlatAppearance.BorderSize = 0;
             btnRight.Name = "btnRight";
             btnRight.TabStop = false;
-            toolTipLeft.SetToolTip(btnRight, resources.GetString("btnRight.ToolTip"));
+            toolTip.SetToolTip(btnRight, resources.GetString("btnRight.ToolTip"));
             btnRight.UseVisualStyleBackColor = true;
             btnRight.Click += new EventHandler(btnRight_Click);
             // 
@@ -370,7 +370,7 @@ namespace Raltanex.MyRepositoryClient.Forms
             btnLeft.Image = Raltanex.MyRepositoryClient.Properties.Resources.Left;
             btnLeft.Name = "btnLeft";
             btnLeft.TabStop = false;
-            toolTipLeft.SetToolTip(btnLeft, resources.GetString("btnLeft.ToolTip"));
+            toolTip.SetToolTip(btnLeft, resources.GetString("btnLeft.ToolTip"));
             btnLeft.UseVisualStyleBackColor = true;
             btnLeft.Click += new EventHandler(btnLeft_Click);
             // 
@@ -384,13 +384,13 @@ namespace Raltanex.MyRepositoryClient.Forms
             pictureBox.TabStop = false;
             pictureBox.Title = null;
             // 
-            // panel1
+            // panelButtons
             // 
-            resources.ApplyResources(panel1, "panel1");
-            panel1.Controls.Add(btnPlay);
-            panel1.Controls.Add(btnRight);
-            panel1.Controls.Add(btnLeft);
-            panel1.Name = "panel1";
+            resources.ApplyResources(panelButtons, "panelButtons");
+            panelButtons.Controls.Add(btnPlay);
+            panelButtons.Controls.Add(btnRight);
+            panelButtons.Controls.Add(btnLeft);
+            panelButtons.Name = "panelButtons";
             // 
             // toolStrip
             // 
@@ -463,7 +463,7 @@ namespace Raltanex.MyRepositoryClient.Forms
             // 
             resources.ApplyResources(this, "$this");
             Controls.Add(panelPictureBox);
-            Controls.Add(panel1);
+            Controls.Add(panelButtons);
             Controls.Add(toolStrip);
             DoubleBuffered = true;
             KeyPreview = true;
@@ -474,7 +474,7 @@ namespace Raltanex.MyRepositoryClient.Forms
             KeyDown += new KeyEventHandler(BrowserForm_KeyDown);
             Resize += new EventHandler(BrowserForm_Resize);
             ((ISupportInitialize)pictureBox).EndInit();
-            panel1.ResumeLayout(false);
+            panelButtons.ResumeLayout(false);
             toolStrip.ResumeLayout(false);
             toolStrip.PerformLayout();
             panelPictureBox.ResumeLayout(false);
@@ -513,7 +513,7 @@ namespace Raltanex.MyRepositoryClient.Forms
         /// placeholder. The parameter is passed through to the file retrieval as its local-cache
         /// flag.
         /// </summary>
-        private void LoadPicture(bool dontUserLocalCache)
+        private void LoadPicture(bool dontUseLocalCache)
         {
             SetEnableControls(false);
 
@@ -529,10 +529,10 @@ namespace Raltanex.MyRepositoryClient.Forms
 
             // Every list item is expected to carry an AlbumMember in its Tag; currentIndex must be
             // a valid index into the shared list view.
-            AlbumMember album = _listOfAlbumMembers.Items[currentIndex].Tag as AlbumMember;
+            AlbumMember albumMember = _listOfAlbumMembers.Items[currentIndex].Tag as AlbumMember;
 
-            Text = album.Name;
-            if (tsOriginalFile.Checked && Common.Media.GetMediaType(album.Name) == MediaType.Picture)
+            Text = albumMember.Name;
+            if (tsOriginalFile.Checked && Common.Media.GetMediaType(albumMember.Name) == MediaType.Picture)
             {
                 // While this flag is set, wheel zoom, slideshow ticks, the original/thumbnail
                 // toggle, the previous/next buttons and every key except Escape are ignored, so
@@ -541,7 +541,7 @@ namespace Raltanex.MyRepositoryClient.Forms
                 string file = null;
                 try
                 {
-                    file = CurrentClientLogic.RetreiveAlbumMemberFile(album, album.CurrentVersionNumber, pictureBox, dontUserLocalCache);
+                    file = CurrentClientLogic.RetreiveAlbumMemberFile(albumMember, albumMember.CurrentVersionNumber, pictureBox, dontUseLocalCache);
                 }
                 finally
                 {
@@ -557,10 +557,10 @@ namespace Raltanex.MyRepositoryClient.Forms
             }
             else
             {
-                pictureBox.Image = CurrentClientLogic.RetreiveThumb(album, album.CurrentVersionNumber, "MiddleThumb");
+                pictureBox.Image = CurrentClientLogic.RetreiveThumb(albumMember, albumMember.CurrentVersionNumber, "MiddleThumb");
                 if (pictureBox.Image == null)
                 {
-                    pictureBox.Image = CurrentClientLogic.RetreiveThumb(album, album.CurrentVersionNumber, "Thumb");
+                    pictureBox.Image = CurrentClientLogic.RetreiveThumb(albumMember, albumMember.CurrentVersionNumber, "Thumb");
                 }
             }
 
@@ -592,7 +592,7 @@ namespace Raltanex.MyRepositoryClient.Forms
             }
 
             fullScreenWindow.SetFullScreen(Color.Black);
-            toolStrip.Visible = panel1.Visible = false;
+            toolStrip.Visible = panelButtons.Visible = false;
             pictureBox.Focus();
 
             // The interval and type are read after the dialog closes so any changes made there
@@ -607,7 +607,7 @@ namespace Raltanex.MyRepositoryClient.Forms
         private void StopFullScreen()
         {
             fullScreenWindow.ExitFullScreen();
-            toolStrip.Visible = panel1.Visible = true;
+            toolStrip.Visible = panelButtons.Visible = true;
             timerForSlideShow.Enabled = false;
         }
 
