@@ -19,9 +19,9 @@ namespace Raltanex.MyRepositoryClient.Controls
     public class SearchConditionUserControl : UserControl
     {
         private IContainer components;
-        private Label label1;
-        private Label label2;
-        private Label label3;
+        private Label lblProperty;
+        private Label lblOperator;
+        private Label lblValue;
 
         private List<ConditioRow> conditionsControl = new List<ConditioRow>();
 
@@ -84,43 +84,43 @@ namespace Raltanex.MyRepositoryClient.Controls
             btnMinus.Text = Resources.T085;
             btnMinus.Click += new EventHandler(btnMinus_Click);
 
-            ComboBox cb1 = new ComboBox();
-            cb1.DropDownStyle = ComboBoxStyle.DropDownList;
-            cb1.Size = new Size(333, 25);
+            ComboBox cbProperty = new ComboBox();
+            cbProperty.DropDownStyle = ComboBoxStyle.DropDownList;
+            cbProperty.Size = new Size(333, 25);
             // Integrated properties come first, then custom ones. Each item's SecondObject is what
             // SelectedProp returns.
             var col = EnumDescriptor.EnumAsCollection<IntegratedPropertyEnum>().Select(ip => new GenericDuoCBO<string, object>(ip.SecondObject, ip.FirstObject)).ToList();
             col.AddRange(MyRepositoryClient.Forms.BaseClientForm.CurrentClientLogic.CustomProperties.Select(cp => new GenericDuoCBO<string, object>(cp.Name, cp)).ToList());
-            cb1.DataSource = col;
-            cb1.DisplayMember = "FirstObject";
+            cbProperty.DataSource = col;
+            cbProperty.DisplayMember = "FirstObject";
 
-            ComboBox cb2 = new ComboBox();
-            cb2.DropDownStyle = ComboBoxStyle.DropDownList;
-            cb2.Size = new Size(190, 25);
-            cb2.DataSource = EnumDescriptor.EnumAsCollection<SearchOperatorEnum>();
-            cb2.ValueMember = "FirstObject";
-            cb2.DisplayMember = "SecondObject";
+            ComboBox cbOperator = new ComboBox();
+            cbOperator.DropDownStyle = ComboBoxStyle.DropDownList;
+            cbOperator.Size = new Size(190, 25);
+            cbOperator.DataSource = EnumDescriptor.EnumAsCollection<SearchOperatorEnum>();
+            cbOperator.ValueMember = "FirstObject";
+            cbOperator.DisplayMember = "SecondObject";
 
-            TextBox txt1 = new TextBox();
-            txt1.Size = new Size(200, 22);
+            TextBox txtValue = new TextBox();
+            txtValue.Size = new Size(200, 22);
 
-            conditionsControl.Add(new ConditioRow { PropCombo = cb1, OperatorCombo = cb2, ValueControl = txt1, RemoveButton = btnMinus });
+            conditionsControl.Add(new ConditioRow { PropCombo = cbProperty, OperatorCombo = cbOperator, ValueControl = txtValue, RemoveButton = btnMinus });
 
             LocateControls();
 
             btnMinus.Tag = conditionsControl.Last();
             // Both the click handler and the selection handler cast Tag back to ConditioRow, so
             // Tag must be set before the handler is attached and called below.
-            cb1.Tag = conditionsControl.Last();
-            Controls.AddRange(new Control[] { cb1, cb2, txt1, btnMinus });
-            cb1.SelectedIndexChanged += new EventHandler(cbProperty_SelectedIndexChanged);
+            cbProperty.Tag = conditionsControl.Last();
+            Controls.AddRange(new Control[] { cbProperty, cbOperator, txtValue, btnMinus });
+            cbProperty.SelectedIndexChanged += new EventHandler(cbProperty_SelectedIndexChanged);
 
-            ScrollToControl(txt1);
+            ScrollToControl(txtValue);
 
             // Runs the property handler once by hand. This swaps the placeholder text box for the
             // control that fits the first property and filters the operator list. It relies on the
             // Tag set above.
-            cbProperty_SelectedIndexChanged(cb1, null);
+            cbProperty_SelectedIndexChanged(cbProperty, null);
         }
 
         private void RemoveConditionRow(ConditioRow condition)
@@ -144,9 +144,9 @@ namespace Raltanex.MyRepositoryClient.Controls
 
         private void btnMinus_Click(object sender, EventArgs e)
         {
-            ConditioRow bt = (ConditioRow)((LinkLabel)sender).Tag;
+            ConditioRow condition = (ConditioRow)((LinkLabel)sender).Tag;
 
-            RemoveConditionRow(bt);
+            RemoveConditionRow(condition);
 
             LocateControls();
         }
@@ -249,7 +249,7 @@ namespace Raltanex.MyRepositoryClient.Controls
         private void cbProperty_SelectedIndexChanged(object sender, EventArgs e)
         {
             ConditioRow con = (ConditioRow)((Control)sender).Tag;
-            var sPr = ((GenericDuoCBO<string, object>)con.PropCombo.SelectedItem);
+            var selectedProperty = ((GenericDuoCBO<string, object>)con.PropCombo.SelectedItem);
             var ops = EnumDescriptor.EnumAsCollection<SearchOperatorEnum>();
             // The old value control and anything entered in it are discarded.
             Controls.Remove(con.ValueControl);
@@ -257,21 +257,21 @@ namespace Raltanex.MyRepositoryClient.Controls
             switch (SelectedPropType(con.PropCombo))
             {
                 case TypeCode.Boolean:
-                    CheckBox bt = new CheckBox();
-                    con.ValueControl = bt;
+                    CheckBox checkBox = new CheckBox();
+                    con.ValueControl = checkBox;
                     // Operator lists are cut by position in SearchOperatorEnum. Boolean keeps only
                     // the first, user and category lists keep the first two, dates and numbers
                     // keep the first six, and text keeps all.
                     ops.RemoveRange(1, ops.Count - 1);
                     break;
                 case TypeCode.DateTime:
-                    DateTimePicker dt1 = new DateTimePicker();
-                    dt1.Size = new Size(200, 22);
-                    dt1.Format = DateTimePickerFormat.Custom;
+                    DateTimePicker datePicker = new DateTimePicker();
+                    datePicker.Size = new Size(200, 22);
+                    datePicker.Format = DateTimePickerFormat.Custom;
                     // Current culture short date followed by " ; H:mm", a 24-hour hour without a
                     // leading zero.
-                    dt1.CustomFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " ; H:mm";
-                    con.ValueControl = dt1;
+                    datePicker.CustomFormat = System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortDatePattern + " ; H:mm";
+                    con.ValueControl = datePicker;
                     // Keeps indices 0 to 5, so the enum needs at least six operators.
                     ops.RemoveRange(6, ops.Count - 6);
                     break;
@@ -295,7 +295,7 @@ namespace Raltanex.MyRepositoryClient.Controls
                     ops.RemoveRange(2, ops.Count - 2);
                     break;
                 case TypeCode.UInt32:
-                    if (sPr.SecondObject is int && (IntegratedPropertyEnum)sPr.SecondObject == IntegratedPropertyEnum.Category)
+                    if (selectedProperty.SecondObject is int && (IntegratedPropertyEnum)selectedProperty.SecondObject == IntegratedPropertyEnum.Category)
                     {
                         BaseClientForm.CurrentClientLogic.ReloadCustomProperties();
                         List<CategoryItem> cats = new List<CategoryItem>();
@@ -361,25 +361,25 @@ namespace Raltanex.MyRepositoryClient.Controls
         private void InitializeComponent()
         {
             ComponentResourceManager resources = new ComponentResourceManager(typeof(SearchConditionUserControl));
-            label1 = new Label();
-            label2 = new Label();
-            label3 = new Label();
+            lblProperty = new Label();
+            lblOperator = new Label();
+            lblValue = new Label();
             SuspendLayout();
 
-            resources.ApplyResources(label1, "label1");
-            label1.Name = "label1";
+            resources.ApplyResources(lblProperty, "lblProperty");
+            lblProperty.Name = "lblProperty";
 
-            resources.ApplyResources(label2, "label2");
-            label2.Name = "label2";
+            resources.ApplyResources(lblOperator, "lblOperator");
+            lblOperator.Name = "lblOperator";
 
-            resources.ApplyResources(label3, "label3");
-            label3.Name = "label3";
+            resources.ApplyResources(lblValue, "lblValue");
+            lblValue.Name = "lblValue";
 
             resources.ApplyResources(this, "$this");
             AutoScaleMode = AutoScaleMode.Font;
-            Controls.Add(label3);
-            Controls.Add(label2);
-            Controls.Add(label1);
+            Controls.Add(lblValue);
+            Controls.Add(lblOperator);
+            Controls.Add(lblProperty);
             Name = "SearchConditionUserControl";
             Load += new EventHandler(SearchConditionUserControl_Load);
             ResumeLayout(false);
