@@ -157,7 +157,7 @@ namespace Raltanex.MyRepositoryClient.Controls
                 this.time = new TimeSpan(0, 0, this.trackBarSeek.Value);
                 this.lblTime.Text = this.time.ToString();
 
-                this.audioPlay.SetPostition(this.trackBarSeek.Value);
+                this.audioPlay.SetPosition(this.trackBarSeek.Value);
             }
         }
 

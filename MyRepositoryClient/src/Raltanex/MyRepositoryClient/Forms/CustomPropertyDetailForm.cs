@@ -7,7 +7,6 @@ namespace Raltanex.MyRepositoryClient.Forms
     using Raltanex.MyRepositoryClient.Properties;
     using Raltanex.Utils;
     using System.Text.RegularExpressions;
-    using Raltanex.Utils;
 
     public partial class CustomPropertyDetailForm : BaseClientForm
     {

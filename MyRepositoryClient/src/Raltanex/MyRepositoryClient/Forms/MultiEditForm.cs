@@ -11,13 +11,13 @@ namespace Raltanex.MyRepositoryClient.Forms
     public partial class MultiEditForm : BaseClientForm
     {
         private ListView.SelectedListViewItemCollection _selectedItems;
-        private OrderedDictionary _albumMembersCachce;
+        private OrderedDictionary _albumMembersCache;
                
-        public MultiEditForm(ListView.SelectedListViewItemCollection selectedItems, OrderedDictionary albumMembersCachce)
+        public MultiEditForm(ListView.SelectedListViewItemCollection selectedItems, OrderedDictionary albumMembersCache)
         {
             InitializeComponent();
             _selectedItems = selectedItems;
-            _albumMembersCachce = albumMembersCachce;
+            _albumMembersCache = albumMembersCache;
         }
 
         private void btnUpdateAlbumMember_Click(object sender, EventArgs e)
@@ -51,8 +51,8 @@ namespace Raltanex.MyRepositoryClient.Forms
                 albumMembers = CurrentClientLogic.UpdateAlbumMembers(albumMembers);
                 foreach (AlbumMember albumMember in albumMembers)
                 {
-                    if (_albumMembersCachce != null && _albumMembersCachce.Contains(albumMember.Id))
-                        _albumMembersCachce[albumMember.Id] = albumMember;
+                    if (_albumMembersCache != null && _albumMembersCache.Contains(albumMember.Id))
+                        _albumMembersCache[albumMember.Id] = albumMember;
 
                     MainClientForm.SetListView(albumMember, albumMembersTable[albumMember.Id], null);
                     ProgressForm.PerformStep();

@@ -27,7 +27,7 @@ namespace Raltanex.MyRepositoryClient.Forms
         }
 
         //.............................................................
-        public void ShowProgress(Form parrent)
+        public void ShowProgress(Form parent)
         {
             // The dialog's modal loop disables the other windows; under Mono it does not enable
             // them again from its own thread, so StopAndClose enables the ones enabled now. Mono
@@ -42,8 +42,8 @@ namespace Raltanex.MyRepositoryClient.Forms
                     enabledForms.Add(form);
                 }
             }
-            this.Left = parrent.Left + parrent.Width - this.Width - 30;
-            this.Top = parrent.Top + parrent.Height - this.Height - 30;
+            this.Left = parent.Left + parent.Width - this.Width - 30;
+            this.Top = parent.Top + parent.Height - this.Height - 30;
             progressBar.Style = ProgressBarStyle.Blocks;
             // The dialog runs its own message loop on a separate thread, so the calling thread can
             // keep working and report progress.
@@ -212,7 +212,7 @@ namespace Raltanex.MyRepositoryClient.Forms
         //.............................................................
         public void StopAndClose()
         {
-            if (this == null || this.IsDisposed || !this.IsHandleCreated)
+            if (this.IsDisposed || !this.IsHandleCreated)
             {
                 return;
             }

@@ -41,7 +41,7 @@ namespace Raltanex.MyRepositoryClient.Logic
         /// Sets fast forward or rewind on the media to the specified position.
         /// </summary>
         /// <param name="seconds"></param>
-        public void SetPostition(int seconds)
+        public void SetPosition(int seconds)
         {
             if (mediaSeeking != null)
             {

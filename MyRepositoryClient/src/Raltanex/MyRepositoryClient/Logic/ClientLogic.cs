@@ -328,7 +328,7 @@ namespace Raltanex.MyRepositoryClient.Logic
             }
             
             this.netClient = new TcpNetClient(remoteIp, port);
-            this.netClient.OnlineStatusChanged += tcpUdpClient_OnlineStatusChanged;
+            this.netClient.OnlineStatusChanged += netClient_OnlineStatusChanged;
             
             GenericDuoCBO<uint, byte> connectionResult
             = this.netClient.Connect(userToLogin, (int)Settings.Default.ConnectionTimeout);
@@ -481,7 +481,7 @@ namespace Raltanex.MyRepositoryClient.Logic
         public void ReloadAlbums()
         {
             //save backup in case the client is offline
-            OrderedDictionary backupAlbumsBeforForceRefresh = fileCache.GetAlbums();
+            OrderedDictionary backupAlbumsBeforeForceRefresh = fileCache.GetAlbums();
 
             if (this.Connected)
             {
@@ -495,9 +495,9 @@ namespace Raltanex.MyRepositoryClient.Logic
                 fileCache.AddAlbums(this.Albums);
                 
                 //remove stale albums and their files on the cache directory
-                if (backupAlbumsBeforForceRefresh != null)
+                if (backupAlbumsBeforeForceRefresh != null)
                 {
-                    foreach (AlbumItem cachedAlbum in backupAlbumsBeforForceRefresh.Values)
+                    foreach (AlbumItem cachedAlbum in backupAlbumsBeforeForceRefresh.Values)
                     {
                         if (!this.Albums.Contains(cachedAlbum.Id))
                         {
@@ -518,11 +518,11 @@ namespace Raltanex.MyRepositoryClient.Logic
             else
             {
                 //try load from cache
-                if (backupAlbumsBeforForceRefresh == null)
+                if (backupAlbumsBeforeForceRefresh == null)
                 {
                     throw new NoticeException(Resources.T020);
                 }
-                this.Albums = backupAlbumsBeforForceRefresh;
+                this.Albums = backupAlbumsBeforeForceRefresh;
             }
         }
 
@@ -574,9 +574,9 @@ namespace Raltanex.MyRepositoryClient.Logic
                 
                 netClient.SendDataCommand(MptCommandsEnum.GetAlbumMembers, binMessage);
                 
-                byte[] serialzedData = CheckForServerPublicError(netClient.Receive()).ByteData;
+                byte[] serializedData = CheckForServerPublicError(netClient.Receive()).ByteData;
                 
-                OrderedDictionary retreivedImages = AlbumMembersCache.BinaryDeserializeAlbumMembers(serialzedData);
+                OrderedDictionary retreivedImages = AlbumMembersCache.BinaryDeserializeAlbumMembers(serializedData);
                 
                 //update the local cache
                 fileCache.AddAlbumMembers(retreivedImages, album.Id);
@@ -1088,11 +1088,11 @@ namespace Raltanex.MyRepositoryClient.Logic
         (
             AlbumMember albumMember,
             float brightness, float contrast,
-            float colorInstensity
+            float colorIntensity
         )
         {
             GenericDuoCBO<byte[], float[]> objectToSend
-                = new GenericDuoCBO<byte[], float[]>(AlbumMembersCache.BinarySerializeAlbumMember(albumMember), new float[] { brightness, contrast, colorInstensity});
+                = new GenericDuoCBO<byte[], float[]>(AlbumMembersCache.BinarySerializeAlbumMember(albumMember), new float[] { brightness, contrast, colorIntensity});
 
             netClient.SendDataCommand(MptCommandsEnum.ColorEffectOverImage, ArrayTools.BinarySerializeObject(objectToSend));
             
@@ -1271,7 +1271,7 @@ namespace Raltanex.MyRepositoryClient.Logic
         
         #region Events
 
-        private void tcpUdpClient_OnlineStatusChanged(object sender, EventArgs e)
+        private void netClient_OnlineStatusChanged(object sender, EventArgs e)
         {
             if (OnlineStatusChanged != null)
             {

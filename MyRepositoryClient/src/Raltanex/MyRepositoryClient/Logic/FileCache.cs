@@ -18,9 +18,9 @@ namespace Raltanex.MyRepositoryClient.Logic
         string cacheDir;
         byte cacheLevel = 1;
 
-        public FileCache(string cahceDir, byte cacheLevel)
+        public FileCache(string cacheDir, byte cacheLevel)
         {
-            cacheDir = cahceDir;
+            this.cacheDir = cacheDir;
             this.cacheLevel = cacheLevel;
         }
 
@@ -272,7 +272,7 @@ namespace Raltanex.MyRepositoryClient.Logic
             for (int i = 0; i < albumMember.LastVersionNumber; i++)
             {
                 try {
-                    FileInfo info = new FileInfo(ClientLogic.GetOriginalFilePath(albumMember, (short)(i + 1), cacheDir));
+                    FileInfo info = new FileInfo(ClientLogic.GetOriginalFilePath(albumMember, i + 1, cacheDir));
                     if (info.Exists)
                         info.Delete();
                 }

@@ -8,7 +8,6 @@ using Raltanex.Utils.Exceptions;
 using Raltanex.MyRepositoryClient.Forms;
 using Raltanex.Common.CBO;
 using Raltanex.Common.Types;
-using Raltanex.Common.CBO;
 
 
 namespace Raltanex.MyRepositoryClient.Logic
@@ -73,14 +72,14 @@ namespace Raltanex.MyRepositoryClient.Logic
 
             // Each Document looks up the album twice per member; an unknown AlbumId makes Name
             // throw here, unlike DoBeforeInsert, which returns early.
-            List<Document> documents = ((IEnumerable<AlbumMember>)albumMembers).Select(albumMember =>
+            List<Document> documents = albumMembers.Select(albumMember =>
                 new Document(BaseClientForm.CurrentClientLogic.LoggedUser, albumMember, null,
                 BaseClientForm.CurrentClientLogic.GetAlbumById(albumMember.AlbumId).Name,
                 BaseClientForm.CurrentClientLogic.GetCategoryById(BaseClientForm.CurrentClientLogic.GetAlbumById(albumMember.AlbumId).CategoryId).Name,
                 AlbumMember.WrapCustomProp(albumMember, BaseClientForm.CurrentClientLogic.CustomProperties), BaseClientForm.CurrentClientLogic)).ToList();
 
 
-            List<Document> selectedDocuments = ((IEnumerable<AlbumMember>)selectedAlbumMembers).Select(selectedAlbumMember =>
+            List<Document> selectedDocuments = selectedAlbumMembers.Select(selectedAlbumMember =>
                 new Document(BaseClientForm.CurrentClientLogic.LoggedUser, selectedAlbumMember, null,
                 BaseClientForm.CurrentClientLogic.GetAlbumById(selectedAlbumMember.AlbumId).Name,
                 BaseClientForm.CurrentClientLogic.GetCategoryById(BaseClientForm.CurrentClientLogic.GetAlbumById(selectedAlbumMember.AlbumId).CategoryId).Name,
@@ -106,7 +105,7 @@ namespace Raltanex.MyRepositoryClient.Logic
 
             // No file retriever is passed, since the content comes from filePath, not the archive.
             Document document = new Document(user, albumMember, filePath, albumItem.Name, catItem.Name,
-                AlbumMember.WrapCustomProp(albumMember, BaseClientForm.CurrentClientLogic.CustomProperties), (IRetreiveAlbumMemberFile)null);
+                AlbumMember.WrapCustomProp(albumMember, BaseClientForm.CurrentClientLogic.CustomProperties), null);
             // msg is shared across plugins by ref, so a message left by one plugin is still set
             // when the next is called.
             string msg = null;
