@@ -42,60 +42,60 @@ namespace Raltanex.MyRepositoryClient.Forms
         {
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(CustomPropertyDetailForm));
             this.gbAddNewCustomProperty = new System.Windows.Forms.GroupBox();
-            System.Windows.Forms.Label label3 = new System.Windows.Forms.Label();
+            System.Windows.Forms.Label errorMessageLabel = new System.Windows.Forms.Label();
             this.txbRegExErrorMessage = new System.Windows.Forms.TextBox();
-            System.Windows.Forms.Label label2 = new System.Windows.Forms.Label();
+            System.Windows.Forms.Label expressionLabel = new System.Windows.Forms.Label();
             this.chLbRegExOptions = new System.Windows.Forms.CheckedListBox();
             this.txbRegEx = new System.Windows.Forms.TextBox();
             this.chbRegEx = new System.Windows.Forms.CheckBox();
             this.btnSave = new System.Windows.Forms.Button();
             this.rdTypeNumber = new System.Windows.Forms.RadioButton();
             this.rdTypeText = new System.Windows.Forms.RadioButton();
-            System.Windows.Forms.Label label1 = new System.Windows.Forms.Label();
+            System.Windows.Forms.Label typeLabel = new System.Windows.Forms.Label();
             this.txbName = new System.Windows.Forms.TextBox();
             System.Windows.Forms.Label nameLabel = new System.Windows.Forms.Label();
-            System.Windows.Forms.Label label4 = new System.Windows.Forms.Label();
+            System.Windows.Forms.Label optionsLabel = new System.Windows.Forms.Label();
             this.gbAddNewCustomProperty.SuspendLayout();
             this.SuspendLayout();
             // 
-            // label3
+            // errorMessageLabel
             // 
-            resources.ApplyResources(label3, "label3");
-            label3.Name = "label3";
+            resources.ApplyResources(errorMessageLabel, "errorMessageLabel");
+            errorMessageLabel.Name = "errorMessageLabel";
             // 
-            // label2
+            // expressionLabel
             // 
-            resources.ApplyResources(label2, "label2");
-            label2.Name = "label2";
+            resources.ApplyResources(expressionLabel, "expressionLabel");
+            expressionLabel.Name = "expressionLabel";
             // 
-            // label1
+            // typeLabel
             // 
-            resources.ApplyResources(label1, "label1");
-            label1.Name = "label1";
+            resources.ApplyResources(typeLabel, "typeLabel");
+            typeLabel.Name = "typeLabel";
             // 
             // nameLabel
             // 
             resources.ApplyResources(nameLabel, "nameLabel");
             nameLabel.Name = "nameLabel";
             // 
-            // label4
+            // optionsLabel
             // 
-            resources.ApplyResources(label4, "label4");
-            label4.Name = "label4";
+            resources.ApplyResources(optionsLabel, "optionsLabel");
+            optionsLabel.Name = "optionsLabel";
             // 
             // gbAddNewCustomProperty
             // 
-            this.gbAddNewCustomProperty.Controls.Add(label4);
-            this.gbAddNewCustomProperty.Controls.Add(label3);
+            this.gbAddNewCustomProperty.Controls.Add(optionsLabel);
+            this.gbAddNewCustomProperty.Controls.Add(errorMessageLabel);
             this.gbAddNewCustomProperty.Controls.Add(this.txbRegExErrorMessage);
-            this.gbAddNewCustomProperty.Controls.Add(label2);
+            this.gbAddNewCustomProperty.Controls.Add(expressionLabel);
             this.gbAddNewCustomProperty.Controls.Add(this.chLbRegExOptions);
             this.gbAddNewCustomProperty.Controls.Add(this.txbRegEx);
             this.gbAddNewCustomProperty.Controls.Add(this.chbRegEx);
             this.gbAddNewCustomProperty.Controls.Add(this.btnSave);
             this.gbAddNewCustomProperty.Controls.Add(this.rdTypeNumber);
             this.gbAddNewCustomProperty.Controls.Add(this.rdTypeText);
-            this.gbAddNewCustomProperty.Controls.Add(label1);
+            this.gbAddNewCustomProperty.Controls.Add(typeLabel);
             this.gbAddNewCustomProperty.Controls.Add(this.txbName);
             this.gbAddNewCustomProperty.Controls.Add(nameLabel);
             resources.ApplyResources(this.gbAddNewCustomProperty, "gbAddNewCustomProperty");
