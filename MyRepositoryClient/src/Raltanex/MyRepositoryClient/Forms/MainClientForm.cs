@@ -1251,10 +1251,10 @@ namespace Raltanex.MyRepositoryClient.Forms
         //A File move must be executed only when also copied.
         if (files != null)
         {
-          // A value of 2 marks the clipboard content as a move, so the source files are deleted,
+          // A move effect marks the clipboard content as cut, so the source files are deleted,
           // but only after PasteToListView returned a non-null list, meaning the upload ran.
           // Delete failures are ignored.
-          if (previousEffect == 2)
+          if (previousEffect == (int)DragDropEffects.Move)
           {
             try
             {
