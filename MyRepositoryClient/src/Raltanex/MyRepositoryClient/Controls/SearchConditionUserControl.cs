@@ -41,7 +41,7 @@ namespace Raltanex.MyRepositoryClient.Controls
         /// <returns></returns>
         public string SelectedPropCaption(ComboBox cbProperty)
         {
-            return (string)((GenericDuoCBO<string, object>)cbProperty.SelectedItem).FirstObject;
+            return ((GenericDuoCBO<string, object>)cbProperty.SelectedItem).FirstObject;
         }
 
         /// <summary>
