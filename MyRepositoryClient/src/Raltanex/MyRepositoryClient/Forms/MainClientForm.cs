@@ -373,6 +373,9 @@ namespace Raltanex.MyRepositoryClient.Forms
         {
           treeViewAlbums.Enabled = false;
           treeViewAlbums.SelectedNode = null;
+          // Cleared before the progress dialog's message loop starts, as in ReloadAlbumMembers.
+          listViewAlbumMembers.Groups.Clear ();
+          listViewAlbumMembers.Clear ();
           SimpleProgressForm.ShowProgress (this);
           SimpleProgressForm.Title = Resources.T081;
           OrderedDictionary searchResults = null;
@@ -410,8 +413,6 @@ namespace Raltanex.MyRepositoryClient.Forms
             currentAlbumMembers.Clear ();
             currentAlbumMembers = null;
           }
-          listViewAlbumMembers.Groups.Clear ();
-          listViewAlbumMembers.Clear ();
           ChangeListView (currentview, resultCount);
           listViewAlbumMembers.LargeImageList = null;
           imageListAlbumMembers.Images.Clear ();
@@ -846,14 +847,17 @@ namespace Raltanex.MyRepositoryClient.Forms
       {
         tsListTitle.Text += SelectedCategory.Name + " -> " + SelectedAlbum.Name;
 
+        // The list is cleared before the progress dialog runs its own message loop: under Mono a
+        // list scrolled sideways scrolls its window back on clearing and waits for the expose
+        // event, which that loop could take first.
+        listViewAlbumMembers.Groups.Clear ();
+        listViewAlbumMembers.Clear ();
         SimpleProgressForm.ShowProgress (this);
         SimpleProgressForm.Title = Resources.T054;
         if (currentAlbumMembers != null)
         {
           currentAlbumMembers.Clear ();
         }
-        listViewAlbumMembers.Groups.Clear ();
-        listViewAlbumMembers.Clear ();
         currentAlbumMembers = CurrentClientLogic.RetreiveAlbumMembers (SelectedAlbum);
 
         ChangeListView (currentview, currentAlbumMembers.Count);
